@@ -213,7 +213,7 @@ namespace Utility
 
         public static void Extract(byte[] bytes, string outdir)
         {
-            using (ZipFile zip = ZipFile.Read(bytes))
+            using (ZipFile zip = ZipFile.Read(new MemoryStream(bytes)))
             {
                 foreach (ZipEntry e in zip.ToList())
                 {
