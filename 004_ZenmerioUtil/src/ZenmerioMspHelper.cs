@@ -24,6 +24,8 @@ namespace ZenmerioUtil
 
         private string ApiToken { get; set; }
 
+        public static string TokenUrl { get; set; } = "https://login.backup.net/connect/token";
+
         public ZenmerioMspHelper(string endpoint, string clientId, string clientSecret)
         {
             Endpoint = endpoint;
@@ -42,7 +44,7 @@ namespace ZenmerioUtil
         public string GetToken()
         {
             String token = null;
-            string tokenUrl = "https://login.backup.net/connect/token";
+            string tokenUrl = TokenUrl;
             string combinedCredentials = ClientId + ":" + ClientSecret;
             string base64Credentials = Convert.ToBase64String(Encoding.ASCII.GetBytes(combinedCredentials));
             string postData = "grant_type=client_credentials";

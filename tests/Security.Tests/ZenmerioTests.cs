@@ -1,0 +1,143 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZenmerioUtil;
+
+namespace Security.Tests
+{
+    /// <summary>Starts stubs/Zenmerio/zenmerio_standin.py on a free port of 127.0.0.1.</summary>
+    public class ZenmerioStandIn : IDisposable
+    {
+        private readonly Process process;
+
+        public string BaseUrl { get; }
+
+        public string Host { get; }
+
+        public ZenmerioStandIn()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Security.sln")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string stub = Path.Combine(dir, "stubs", "Zenmerio");
+            var info = new ProcessStartInfo("python3", "zenmerio_standin.py 0 zenmerio.json")
+            {
+                WorkingDirectory = stub,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            process = Process.Start(info);
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginErrorReadLine();
+            Task<string> line = process.StandardOutput.ReadLineAsync();
+            if (!line.Wait(TimeSpan.FromSeconds(15)) || line.Result == null)
+            {
+                Dispose();
+                throw new InvalidOperationException("zenmerio stand-in did not start");
+            }
+            Host = line.Result.Substring(line.Result.LastIndexOf(' ') + 1);
+            BaseUrl = "http://" + Host;
+            ZenmerioMspHelper.TokenUrl = BaseUrl + "/connect/token";
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+            {
+                process.Kill();
+                process.WaitForExit(5000);
+            }
+            process.Dispose();
+        }
+    }
+
+    public class ZenmerioTests : IClassFixture<ZenmerioStandIn>
+    {
+        private readonly ZenmerioStandIn standIn;
+
+        public ZenmerioTests(ZenmerioStandIn standIn)
+        {
+            this.standIn = standIn;
+        }
+
+        [Fact]
+        public void ApplianceLogsInWhenNeededAndReadsBackupsAndRestores()
+        {
+            var helper = new ZenmerioHelper("admin", "s3cret", standIn.Host);
+
+            helper.GetBackups();
+            Assert.Equal("", helper.LastErrorMessage);
+            Assert.Equal(new[] { "FileServer", "SQL01" }, helper.LastJsonObject["backups"].Select(b => (string)b["name"]));
+
+            helper.GetRestores();
+            Assert.Equal("", helper.LastErrorMessage);
+            Assert.Equal("FileServer", (string)helper.LastJsonObject["restores"][0]["asset"]);
+
+            string token = new ZenmerioHelper("admin", "s3cret", standIn.Host).Login();
+            Assert.False(string.IsNullOrEmpty(token));
+            helper.GetBackups(token);
+            Assert.Equal("", helper.LastErrorMessage);
+            helper.GetBackups("not-a-token");
+            Assert.Contains("invalid auth token", helper.LastErrorMessage);
+        }
+
+        [Fact]
+        public void ApplianceErrorsFillLastErrorAndStop()
+        {
+            var wrong = new ZenmerioHelper("admin", "wrong", standIn.Host);
+            wrong.GetBackups();
+            Assert.Contains("invalid username or password", wrong.LastErrorMessage);
+            Assert.Equal(wrong.LastErrorMessage, wrong.LastErrorFull);
+            Assert.Null(wrong.LastJsonObject);
+            wrong.GetRestores();
+            Assert.Null(wrong.LastJsonObject);
+
+            // nothing listens on port 1: the exception's text, no response
+            var down = new ZenmerioHelper("admin", "s3cret", "127.0.0.1:1");
+            Assert.Null(down.Login());
+            Assert.NotEqual("", down.LastErrorMessage);
+            Assert.Contains("WebException", down.LastErrorFull);
+        }
+
+        [Theory]
+        [InlineData("appliances", "A-1,A-2,A-3")]
+        [InlineData("assets", "1001,1002,1003,1004,1005")]
+        [InlineData("assets 101", "1001,1002,1003")]
+        [InlineData("alerts alert", "1,3,4")]
+        [InlineData("backups", "501,502,503")]
+        [InlineData("customers", "101,102,103")]
+        public void MspListsMergeEveryPageWithTheirFilter(string list, string ids)
+        {
+            var helper = new ZenmerioMspHelper(standIn.BaseUrl, "msp-client", "msp-secret");
+            string[] parts = list.Split(' ');
+            JArray result;
+            switch (list)
+            {
+                case "appliances": result = helper.GetAppliances(); break;
+                case "assets": result = helper.GetAssets(); break;
+                case "backups": result = helper.GetBackups(); break;
+                case "customers": result = helper.GetCustomers(); break;
+                default:
+                    result = parts[0] == "assets"
+                        ? helper.GetAssets(parts[1])
+                        : helper.GetBackupIqAlerts((ZenmerioAlertType)Enum.Parse(typeof(ZenmerioAlertType), parts[1]));
+                    break;
+            }
+            Assert.Equal(ids, string.Join(",", result.Select(r => (string)r["id"]).OrderBy(i => i)));
+        }
+
+        [Fact]
+        public void MspTokenWithWrongSecretIsUnableToAuthenticate()
+        {
+            var error = Assert.Throws<Exception>(() => new ZenmerioMspHelper(standIn.BaseUrl, "msp-client", "wrong"));
+            Assert.Equal("Unable to Authenticate", error.Message);
+        }
+    }
+}
