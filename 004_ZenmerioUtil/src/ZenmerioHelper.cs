@@ -97,6 +97,7 @@ namespace ZenmerioUtil
 
                     var response = wc.DownloadString(new Uri(url));
                     var data = JObject.Parse(response);
+                    this.LastJsonObject = data;
                 }
             }
             catch (WebException exc)

@@ -82,8 +82,10 @@ namespace Security.Tests
 
             string token = new ZenmerioHelper("admin", "s3cret", standIn.Host).Login();
             Assert.False(string.IsNullOrEmpty(token));
-            helper.GetBackups(token);
-            Assert.Equal("", helper.LastErrorMessage);
+            var byToken = new ZenmerioHelper("admin", "s3cret", standIn.Host);
+            byToken.GetBackups(token);
+            Assert.Equal("", byToken.LastErrorMessage);
+            Assert.Equal("FileServer", (string)byToken.LastJsonObject["backups"][0]["name"]);
             helper.GetBackups("not-a-token");
             Assert.Contains("invalid auth token", helper.LastErrorMessage);
         }
