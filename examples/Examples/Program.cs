@@ -14,6 +14,7 @@ namespace Examples
             switch (example)
             {
                 case "zenmerio": return ZenmerioExample.Run(args);
+                case "reporter": return ReporterExample.Run(args);
                 default:
                     Console.WriteLine("usage: Examples.exe <utility|vmware|zenmerio|reporter> [options]");
                     return 1;
