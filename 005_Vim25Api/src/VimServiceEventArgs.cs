@@ -1,340 +1,226 @@
 namespace Vim25Api {
 
-    /// <remarks/>
     public delegate void AbdicateDomOwnershipCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void AddDisks_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void AddGuestAliasCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void AttachScsiLunCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void AttachScsiLunEx_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CanProvisionObjectsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ChangeNFSUserPasswordCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CheckCompatibility_TaskCompletedEventHandler(object sender, CheckCompatibility_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CheckCompliance_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CheckMigrate_TaskCompletedEventHandler(object sender, CheckMigrate_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CheckRelocate_TaskCompletedEventHandler(object sender, CheckRelocate_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ClearComplianceStatusCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ClearNFSUserCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ConfigureVFlashResourceEx_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CreateCollectorForTasksCompletedEventHandler(object sender, CreateCollectorForTasksCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CreateTaskCompletedEventHandler(object sender, CreateTaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void CreateVRPCompletedEventHandler(object sender, CreateVRPCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeleteScsiLunStateCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeleteVRPCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeleteVffsVolumeStateCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeleteVsanObjectsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeployVMCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeselectVnicCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DeselectVnicForNicTypeCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DestroyVffsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DetachScsiLunCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DetachScsiLunEx_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void DiscoverFcoeHbasCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void EvacuateVsanNode_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ExportSnapshotCompletedEventHandler(object sender, ExportSnapshotCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ExtendVffsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void FormatVffsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetAllVRPIdsCompletedEventHandler(object sender, GetAllVRPIdsCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetRPSettingsCompletedEventHandler(object sender, GetRPSettingsCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetVRPSettingsCompletedEventHandler(object sender, GetVRPSettingsCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetVRPUsageCompletedEventHandler(object sender, GetVRPUsageCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetVRPofVMCompletedEventHandler(object sender, GetVRPofVMCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void GetVsanObjExtAttrsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HostConfigVFlashCacheCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HostConfigureVFlashResourceCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HostGetVFlashModuleDefaultConfigCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HostRemoveVFlashResourceCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HttpNfcLeaseAbortCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HttpNfcLeaseCompleteCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void HttpNfcLeaseProgressCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void InitializeDisks_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void InstallIoFilter_TaskCompletedEventHandler(object sender, InstallIoFilter_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ListGuestAliasesCompletedEventHandler(object sender, ListGuestAliasesCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ListGuestMappedAliasesCompletedEventHandler(object sender, ListGuestMappedAliasesCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MarkAsLocal_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MarkAsNonLocal_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MarkAsNonSsd_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MarkAsSsd_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MarkForRemovalCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void MountVffsVolumeCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryAvailableSsdsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryCmmdsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryComplianceStatusCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryDisksForVsanCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryDisksUsingFilterCompletedEventHandler(object sender, QueryDisksUsingFilterCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryExpressionMetadataCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryHostStatusCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryIoFilterInfoCompletedEventHandler(object sender, QueryIoFilterInfoCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryIoFilterIssuesCompletedEventHandler(object sender, QueryIoFilterIssuesCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryIpPoolsCompletedEventHandler(object sender, QueryIpPoolsCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryNFSUserCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryNetConfigCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryObjectsOnPhysicalVsanDiskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryOptionsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryPathSelectionPolicyOptionsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryPhysicalVsanDisksCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryStorageArrayTypePolicyOptionsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QuerySyncingVsanObjectsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryVMotionCompatibilityEx_TaskCompletedEventHandler(object sender, QueryVMotionCompatibilityEx_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryVsanObjectUuidsByFilterCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryVsanObjectsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void QueryVsanStatisticsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RecommissionVsanNode_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ReconfigurationSatisfiableCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ReconfigureDomObjectCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RefreshStorageSystemCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RemoveDiskMapping_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RemoveDisk_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RemoveGuestAliasByCertCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RemoveGuestAliasCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RescanVffsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ResolveInstallationErrorsOnCluster_TaskCompletedEventHandler(object sender, ResolveInstallationErrorsOnCluster_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ResolveInstallationErrorsOnHost_TaskCompletedEventHandler(object sender, ResolveInstallationErrorsOnHost_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RetrieveUserGroupsCompletedEventHandler(object sender, RetrieveUserGroupsCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void RunVsanPhysicalDiskDiagnosticsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void SelectVnicCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void SelectVnicForNicTypeCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void SetManagedByVDCCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void SetNFSUserCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void TurnDiskLocatorLedOff_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void TurnDiskLocatorLedOn_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UndeployVMCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UninstallIoFilter_TaskCompletedEventHandler(object sender, UninstallIoFilter_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UnmountDiskMapping_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UnmountVffsVolumeCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpdateIpConfigCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpdateOptionsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpdateScsiLunDisplayNameCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpdateVRPCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpdateVsan_TaskCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpgradeIoFilter_TaskCompletedEventHandler(object sender, UpgradeIoFilter_TaskCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void UpgradeVsanObjectsCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public delegate void ValidateCredentialsInGuestCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
-    /// <remarks/>
     public partial class CheckCompatibility_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CheckCompatibility_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CheckCompatibility_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -343,17 +229,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class CheckMigrate_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CheckMigrate_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CheckMigrate_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -362,17 +242,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class CheckRelocate_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CheckRelocate_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CheckRelocate_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -381,17 +255,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class CreateCollectorForTasksCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CreateCollectorForTasksCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CreateCollectorForTasksCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -400,17 +268,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class CreateTaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CreateTaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CreateTaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public TaskInfo Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -419,17 +281,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class CreateVRPCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal CreateVRPCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal CreateVRPCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public string Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -438,17 +294,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class ExportSnapshotCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal ExportSnapshotCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal ExportSnapshotCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -457,17 +307,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class GetAllVRPIdsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal GetAllVRPIdsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal GetAllVRPIdsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public string[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -476,17 +320,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class GetRPSettingsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal GetRPSettingsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal GetRPSettingsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ResourceConfigSpec Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -495,17 +333,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class GetVRPSettingsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal GetVRPSettingsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal GetVRPSettingsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public VirtualResourcePoolSpec Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -514,17 +346,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class GetVRPUsageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal GetVRPUsageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal GetVRPUsageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public VirtualResourcePoolUsage Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -533,17 +359,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class GetVRPofVMCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal GetVRPofVMCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal GetVRPofVMCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public string Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -552,17 +372,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class InstallIoFilter_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal InstallIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal InstallIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -571,17 +385,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class ListGuestAliasesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal ListGuestAliasesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal ListGuestAliasesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public GuestAliases[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -590,17 +398,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class ListGuestMappedAliasesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal ListGuestMappedAliasesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal ListGuestMappedAliasesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public GuestMappedAliases[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -609,17 +411,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class QueryDisksUsingFilterCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal QueryDisksUsingFilterCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal QueryDisksUsingFilterCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public VirtualDiskId[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -628,17 +424,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class QueryIoFilterInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal QueryIoFilterInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal QueryIoFilterInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ClusterIoFilterInfo[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -647,17 +437,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class QueryIoFilterIssuesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal QueryIoFilterIssuesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal QueryIoFilterIssuesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public IoFilterQueryIssueResult Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -666,17 +450,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class QueryIpPoolsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal QueryIpPoolsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal QueryIpPoolsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public IpPool[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -685,17 +463,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class QueryVMotionCompatibilityEx_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal QueryVMotionCompatibilityEx_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal QueryVMotionCompatibilityEx_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -704,17 +476,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class ResolveInstallationErrorsOnCluster_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal ResolveInstallationErrorsOnCluster_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal ResolveInstallationErrorsOnCluster_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -723,17 +489,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class ResolveInstallationErrorsOnHost_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal ResolveInstallationErrorsOnHost_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal ResolveInstallationErrorsOnHost_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -742,17 +502,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class RetrieveUserGroupsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal RetrieveUserGroupsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal RetrieveUserGroupsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public UserSearchResult[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -761,17 +515,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class UninstallIoFilter_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal UninstallIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal UninstallIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
@@ -780,17 +528,11 @@ namespace Vim25Api {
         }
     }
 
-    /// <remarks/>
     public partial class UpgradeIoFilter_TaskCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-
         private object[] results;
-
-        internal UpgradeIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-                base(exception, cancelled, userState) {
+        internal UpgradeIoFilter_TaskCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
             this.results = results;
         }
-
-        /// <remarks/>
         public ManagedObjectReference Result {
             get {
                 this.RaiseExceptionIfNecessary();
