@@ -204,7 +204,7 @@ namespace Utility.DomainController
                 DirectorySearcher dSearch = new DirectorySearcher(search);
 
                 //http://msdn2.microsoft.com/en-us/library/ms675090(VS.85).aspx
-                dSearch.Filter = "(|(objectClass=organizationalUnit) (objectClass=builtinDomain) (objectClass=container))";
+                dSearch.Filter = "(|(objectClass=organizationalUnit)(objectClass=builtinDomain)(objectClass=container))";
 
                 // Otherwise the default subtree scope returns every level below the domain.
                 if (firstLevelOnly)
