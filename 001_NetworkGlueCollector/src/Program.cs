@@ -235,6 +235,7 @@ namespace NetworkGlueCollector
             string username = MyUtility.ArgGetString(args, "-u", "");
             string password = MyUtility.ArgGetString(args, "-p", "");
             string outputFile = MyUtility.ArgGetString(args, "-d", "");
+            File.WriteAllText(outputFile, Utility.DomainController.DcUtilities.GetDomains(username, password));
         }
 
         static void Id2File(string[] args)
