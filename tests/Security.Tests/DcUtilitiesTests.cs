@@ -71,7 +71,10 @@ namespace Security.Tests
         [InlineData(false, true, "Builtin|Computers|Domain Controllers|Sales|Sales/East|System|Users")]
         public void GetDomainsAndOusListsEachDomainsOusAndContainers(bool firstLevelOnly, bool includeAdv, string corpOus)
         {
-            List<DcDomain> domains = DcUtilities.GetDomainsAndOus("", "", dc, firstLevelOnly, includeAdv);
+            string usersDomain;
+            List<DcDomain> domains = DcUtilities.GetDomainsAndOus("", "", dc, firstLevelOnly, includeAdv, out usersDomain);
+
+            Assert.Equal("corp.example.com", usersDomain);
 
             Assert.Equal(new[] { "corp.example.com", "lab.example.com" }, domains.Select(d => d.domainName).OrderBy(n => n));
             Assert.Equal(corpOus, string.Join("|", domains.Single(d => d.domainName == "corp.example.com").ouList));
