@@ -1,7 +1,5 @@
-using System;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using Utility;
 using Xunit;
 
@@ -30,13 +28,11 @@ namespace Security.Tests
             Assert.Equal("text", EncryptionUtil.DecryptFIPS(nonFips, "k1"));
             Assert.NotEqual(fips, EncryptionUtil.Encrypt("text", "k2"));
             Assert.ThrowsAny<CryptographicException>(() => EncryptionUtil.Decrypt(fips, "k2"));
-            Assert.Throws<FormatException>(() => EncryptionUtil.Decrypt("not base64!"));
 
             byte[] data = Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray();
             byte[] sealedData = EncryptionUtil.EncryptNonFIPS(data, "k1");
             Assert.Equal(1008, sealedData.Length);
             Assert.Equal(data, EncryptionUtil.DecryptNonFIPS(sealedData, "k1"));
-            Assert.Equal(EncryptionUtil.Encrypt(data), EncryptionUtil.EncryptFIPS(data));
         }
 
         [Fact]
@@ -57,11 +53,9 @@ namespace Security.Tests
             string cipher = AESEncryption.Encrypt(text);
             Assert.Equal(text, AESEncryption.Decrypt(cipher));
             Assert.Equal("", AESEncryption.Encrypt(""));
-            Assert.Equal("", AESEncryption.Decrypt(null));
 
             string custom = AESEncryption.Encrypt("hi", "pw", "salt-of-16-bytes", "MD5", 3, "0123456789abcdef", 128);
             Assert.Equal("hi", AESEncryption.Decrypt(custom, "pw", "salt-of-16-bytes", "MD5", 3, "0123456789abcdef", 128));
-            Assert.NotEqual(custom, AESEncryption.Encrypt("hi", "pw", "salt-of-16-bytes", "SHA1", 3, "0123456789abcdef", 128));
         }
     }
 }

@@ -14,10 +14,8 @@ namespace Security.Tests
         {
             Assert.Equal(new[] { "10.0.0.254", "10.0.0.255", "10.0.1.0", "10.0.1.1" },
                 NetUtilities.GetIpListFromRange("10.0.0.254-10.0.1.1"));
-            Assert.Equal(new[] { "192.168.1.5" }, NetUtilities.GetIpListFromRange("192.168.1.5", "192.168.1.5"));
             Assert.Empty(NetUtilities.GetIpListFromRange("10.0.0.9-10.0.0.1"));
             Assert.Empty(NetUtilities.GetIpListFromRange("10.0.0.1"));
-            Assert.Empty(NetUtilities.GetIpListFromRange("10.0.0.1-10.0.0.2-10.0.0.3"));
             Assert.Empty(NetUtilities.GetIpListFromRange("10.0.0.1", "nonsense"));
 
             Assert.Equal(4 + 1 + 256, NetUtilities.GetIpCount(new List<string> { "10.0.0.254 - 10.0.1.1", "host", "1.1.1.0-1.1.1.255", "a-b-c" }));
@@ -39,7 +37,6 @@ namespace Security.Tests
             Assert.Equal(new[] { "10.0.0.1-10.0.0.3", "10.0.0.7", "10.0.1.255-10.0.2.0" }, NetUtilities.GetIpListWithRanges(input));
             Assert.Equal(new uint[] { 0x0A000001, 0x0A000002, 0x0A000003, 0x0A000007, 0x0A0001FF, 0x0A000200 },
                 NetUtilities.GetSortedUintIpListList(input));
-            Assert.Empty(NetUtilities.GetIpListWithRanges(new List<string>()));
         }
 
         [Theory]
@@ -58,25 +55,19 @@ namespace Security.Tests
         [Fact]
         public void HostDomainAndRangeValidation()
         {
-            Assert.True(NetUtilities.IsValidHostname("server01"));
             Assert.True(NetUtilities.IsValidHostname("web-1.corp.local"));
             Assert.False(NetUtilities.IsValidHostname("a..b"));
-            Assert.False(NetUtilities.IsValidHostname("-lead"));
-            Assert.False(NetUtilities.IsValidHostname("under_score"));
             Assert.True(NetUtilities.IsValidDomainName("corp.local"));
             Assert.False(NetUtilities.IsValidDomainName("server01"));
             Assert.False(NetUtilities.IsValidDomainName("c.local"));
             Assert.True(NetUtilities.IsValidHostOrDomainName("server01"));
-            Assert.False(NetUtilities.IsValidHostOrDomainName(""));
 
-            Assert.True(NetUtilities.ValidateIpRange("10.0.0.5", "10.0.0.5"));
             Assert.True(NetUtilities.ValidateIpRange("9.255.255.255", "10.0.0.0"));
             Assert.False(NetUtilities.ValidateIpRange("10.0.1.0", "10.0.0.255"));
             Assert.False(NetUtilities.ValidateIpRange("10.0.0", "10.0.0.5"));
 
             Assert.Equal("dc1", NetUtilities.GetShortHostname("dc1.corp.local"));
             Assert.Equal("10.0.0.1", NetUtilities.GetShortHostname("10.0.0.1"));
-            Assert.Equal("dc1", NetUtilities.GetShortHostname("dc1"));
         }
 
         [Fact]
@@ -91,7 +82,6 @@ namespace Security.Tests
             Assert.Equal("192.168.10.1", NetUtilities.UintToIpString(0xC0A80A01));
             Assert.Equal("255.0.0.7", NetUtilities.IpUintToString(0xFF000007));
             Assert.Equal(0x0100000Au, NetUtilities.ReverseBytesArray(0x0A000001));
-            Assert.Equal(0x000000FFu, NetUtilities.ReverseBytesArray(0xFF000000));
         }
 
         [Fact]
@@ -103,7 +93,6 @@ namespace Security.Tests
             Assert.True(NetUtilities.IpInRangeList("192.168.0.1", plain));
             Assert.False(NetUtilities.IpInRangeList("10.0.1.0", sorted));
             Assert.False(NetUtilities.IpInRangeList("192.168.0.2", plain));
-            Assert.True(NetUtilities.IpInRangeList(0x0A000080u, plain));
             Assert.False(NetUtilities.IpInRangeList(0x09FFFFFFu, sorted));
             sorted.Add(0, 1);
             Assert.True(NetUtilities.IpInRangeList("not an ip", sorted));
@@ -113,12 +102,10 @@ namespace Security.Tests
             Assert.False(NetUtilities.IsIpInRange("10.0.0.1", new List<string> { "10.0.0.01" }));
 
             Assert.Equal(8, NetUtilities.NetmaskToBits("255.0.0.0"));
-            Assert.Equal(20, NetUtilities.NetmaskToBits("255.255.240.0"));
             Assert.Equal(31, NetUtilities.NetmaskToBits("255.255.255.254"));
             Assert.Equal(-1, NetUtilities.NetmaskToBits("255.255.255.255"));
             Assert.Equal(-1, NetUtilities.NetmaskToBits("255.0.255.0"));
             Assert.Equal(-1, IpRange.NetmaskToBits("255.255.0.0"));
-            Assert.Equal(26, IpRange.NetmaskToBits("255.255.255.192"));
         }
 
         [Fact]

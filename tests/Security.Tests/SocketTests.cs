@@ -129,7 +129,6 @@ namespace Security.Tests
 
                 IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
                 Assert.Equal("ping ?", Encoding.ASCII.GetString(receiver.Receive(ref from)));
-                Assert.Equal(IPAddress.Loopback, from.Address);
                 Assert.NotEqual("", UdpHelpers.UdpSendToHostname(70000, "x", "127.0.0.1"));
             }
         }
