@@ -276,6 +276,11 @@ namespace Security.Tests
             Run(dir, "-status");
             Assert.Contains("NotImplementedException", File.ReadAllText(error));
 
+            // -getdomains binds serverless (LDAP://rootDSE), which Mono takes as a host name.
+            Run(dir, "-getdomains -u a -p b -d domains.txt");
+            Assert.Contains("rootDSE", File.ReadAllText(error));
+            Assert.DoesNotContain("NotImplementedException", File.ReadAllText(error));
+
             Run(dir, "-v");
             Assert.False(File.Exists(error));
         }
