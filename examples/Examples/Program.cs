@@ -13,6 +13,7 @@ namespace Examples
             string example = args.Length > 0 ? args[0] : "";
             switch (example)
             {
+                case "vmware": return VmwareExample.Run(args);
                 default:
                     Console.WriteLine("usage: Examples.exe <utility|vmware|zenmerio|reporter> [options]");
                     return 1;
