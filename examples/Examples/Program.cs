@@ -16,6 +16,7 @@ namespace Examples
                 case "zenmerio": return ZenmerioExample.Run(args);
                 case "reporter": return ReporterExample.Run(args);
                 case "utility": return UtilityExample.Run(args);
+                case "vmware": return VmwareExample.Run(args);
                 default:
                     Console.WriteLine("usage: Examples.exe <utility|vmware|zenmerio|reporter> [options]");
                     return 1;
