@@ -9,7 +9,8 @@ and without CERTDIR in a temporary folder. Answers RetrieveServiceContent, Login
 password from the inventory; a wrong one is an InvalidLogin fault; sets the vmware_soap_session
 cookie), Logout, RetrievePropertiesEx (the objects of each PropertySpec's type, with the asked
 properties the inventory holds, at most pageSize or options/maxObjects a page, a token for the
-rest) and ContinueRetrievePropertiesEx.
+rest), ContinueRetrievePropertiesEx, and InstallIoFilter_Task (a VIB URL and a compute resource
+of the inventory give a new Task; else an InvalidArgument fault).
 
 Inventory values are written as XML: a dict is an element ("_type" gives its xsi:type, "@name"
 an attribute, "_text" its text), a list repeats the element, a plain string property value is
@@ -69,6 +70,7 @@ class Server(http.server.ThreadingHTTPServer):
         self.inventory = inventory
         self.sessions = {}
         self.pages = {}
+        self.tasks = 0
         self.lock = threading.Lock()
 
 
@@ -100,6 +102,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
                     result = self.retrieve(call)
                 elif name == "ContinueRetrievePropertiesEx":
                     result = self.next_page(call.findtext("{%s}token" % VIM))
+                elif name == "InstallIoFilter_Task":
+                    result = self.install_io_filter(call)
                 else:
                     raise Fault("NotSupported", "The operation %s is not supported by this stand-in." % name)
             xml = '<%sResponse xmlns="%s">%s</%sResponse>' % (name, VIM, result, name)
@@ -149,6 +153,17 @@ class Handler(http.server.BaseHTTPRequestHandler):
         return ("<returnval><key>%s</key><userName>%s</userName><fullName>%s</fullName>"
                 "<locale>en</locale><messageLocale>en</messageLocale></returnval>"
                 % (key, escape(user), escape(user)), key)
+
+    def install_io_filter(self, call):
+        url = call.findtext("{%s}vibUrl" % VIM) or ""
+        target = call.find("{%s}compRes" % VIM)
+        ids = [o["id"] for o in self.server.inventory["objects"]]
+        if not url.startswith(("http://", "https://")) or target is None or target.text not in ids:
+            raise Fault("InvalidArgument", "A specified parameter was not correct: vibUrl, compRes")
+        with self.server.lock:
+            self.server.tasks += 1
+            task = "task-%d" % self.server.tasks
+        return mor("returnval", "Task", task)
 
     def retrieve(self, call):
         contents = []

@@ -27,10 +27,7 @@ namespace Security.Tests
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "ActiveDirectory")))
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string script = Path.Combine(dir, "stubs", "ActiveDirectory", "start-slapd.sh");
+            string script = Path.Combine(StandIn.RepoRoot, "stubs", "ActiveDirectory", "start-slapd.sh");
             slapd = Process.Start(new ProcessStartInfo("sh", $"\"{script}\" {port} \"{data}\"") { UseShellExecute = false });
             Dc = "127.0.0.1:" + port;
             for (int i = 0; ; i++)

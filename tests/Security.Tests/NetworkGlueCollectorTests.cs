@@ -16,29 +16,12 @@ namespace Security.Tests
     /// Starts the activation web service stand-in (stubs/ActivationService) once for the
     /// NetworkGlueCollector tests, on a free loopback port.
     /// </summary>
-    public class ActivationStandInFixture : IDisposable
+    public class ActivationStandInFixture : StandIn
     {
-        public readonly string Url;
-        private readonly Process server;
+        public string Url { get { return "http://127.0.0.1:" + Port + "/fmit_na_ws.asmx"; } }
 
-        public ActivationStandInFixture()
+        public ActivationStandInFixture() : base(Path.Combine("ActivationService", "activation_service.py"), "")
         {
-            string script = Path.Combine(NetworkGlueCollectorTests.RepoRoot, "stubs", "ActivationService", "activation_service.py");
-            ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + script + "\" 0");
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            psi.RedirectStandardError = true;
-            server = Process.Start(psi);
-            server.ErrorDataReceived += (s, e) => { };
-            server.BeginErrorReadLine();
-            Task<string> first = server.StandardOutput.ReadLineAsync();
-            Assert.True(first.Wait(15000) && first.Result != null, "stand-in did not start: " + script);
-            Url = "http://127.0.0.1:" + first.Result.Split(' ')[2] + "/fmit_na_ws.asmx";
-        }
-
-        public void Dispose()
-        {
-            try { server.Kill(); } catch { }
         }
     }
 
@@ -66,7 +49,6 @@ namespace Security.Tests
 
         // The test assembly is in <root>/tests/Security.Tests/bin/<config>/net48.
         private static readonly DirectoryInfo testBin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
-        public static readonly string RepoRoot = testBin.Parent.Parent.Parent.Parent.Parent.FullName;
 
         /// <summary>
         /// A fresh copy of the program's output folder. Its path holds no "-", so that no switch
@@ -74,7 +56,7 @@ namespace Security.Tests
         /// </summary>
         private string NewCopy(string url = null)
         {
-            string source = Path.Combine(RepoRoot, "001_NetworkGlueCollector", "bin", testBin.Parent.Name, "net48");
+            string source = Path.Combine(StandIn.RepoRoot, "001_NetworkGlueCollector", "bin", testBin.Parent.Name, "net48");
             string dir = Path.Combine(Path.GetTempPath(), "ngc" + Path.GetRandomFileName().Replace(".", ""));
             Directory.CreateDirectory(dir);
             copies.Add(dir);

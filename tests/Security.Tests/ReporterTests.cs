@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.ServiceModel;
@@ -10,34 +9,26 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>Starts the Reporter stand-in (stubs/Reporter) on a free port with a folder of files.</summary>
-    public sealed class ReporterFixture : IDisposable
+    public sealed class ReporterFixture : StandIn
     {
         public readonly string Host, Folder;
-        readonly Process process;
 
-        public ReporterFixture()
+        public ReporterFixture() : this(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()))
         {
-            Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Folder);
+        }
+
+        private ReporterFixture(string folder) : base(Path.Combine("Reporter", "reporter.py"), "\"" + Directory.CreateDirectory(folder).FullName + "\" dom usr pw")
+        {
+            Folder = folder;
             File.WriteAllBytes(Path.Combine(Folder, "data.bin"), new byte[] { 0, 1, 2, 13, 10, 255, 45, 45 });
             File.WriteAllText(Path.Combine(Folder, "connector.zip"), "connector");
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "stubs", "Reporter", "reporter.py")))
-                dir = Path.GetDirectoryName(dir);
-            process = Process.Start(new ProcessStartInfo("python3",
-                "\"" + Path.Combine(dir, "stubs", "Reporter", "reporter.py") + "\" 0 \"" + Folder + "\" dom usr pw")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            var line = process.StandardOutput.ReadLineAsync();
-            if (!line.Wait(30000) || line.Result == null)
-                throw new Exception("Reporter stand-in did not start");
-            Host = "127.0.0.1:" + line.Result.Split(' ')[2];
+            Host = "127.0.0.1:" + Port;
             ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            process.Kill();
-            process.WaitForExit(5000);
+            base.Dispose();
             Directory.Delete(Folder, true);
         }
     }

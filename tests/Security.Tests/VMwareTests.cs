@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,45 +11,27 @@ namespace Security.Tests
     /// <summary>
     /// Starts the vSphere stand-in (stubs/vsphere) with its sample inventory on a free port.
     /// </summary>
-    public class VSphereStandIn : IDisposable
+    public class VSphereStandIn : StandIn
     {
         public const string User = "root";
         public const string Password = "standin-pass";
 
-        private readonly Process process;
-        private readonly string certDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly string certDir;
 
-        public string Host { get; private set; }
+        public string Host { get { return "127.0.0.1:" + Port; } }
 
-        public VSphereStandIn()
+        public VSphereStandIn() : this(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()))
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Security.sln")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            string dir = Path.Combine(root, "stubs", "vsphere");
-            ProcessStartInfo psi = new ProcessStartInfo("python3", string.Format("\"{0}\" 0 \"{1}\" \"{2}\"",
-                Path.Combine(dir, "vsphere_standin.py"), Path.Combine(dir, "inventory.json"), certDir));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            process = Process.Start(psi);
-            var line = process.StandardOutput.ReadLineAsync();
-            if (!line.Wait(30000) || line.Result == null)
-            {
-                Dispose();
-                throw new InvalidOperationException("the vSphere stand-in did not start");
-            }
-            Host = new Uri(line.Result.Substring(line.Result.IndexOf("https://"))).Authority;
         }
 
-        public void Dispose()
+        private VSphereStandIn(string certDir) : base(Path.Combine("vsphere", "vsphere_standin.py"), "\"" + Path.Combine(RepoRoot, "stubs", "vsphere", "inventory.json") + "\" \"" + certDir + "\"")
         {
-            if (!process.HasExited)
-            {
-                process.Kill();
-            }
-            process.WaitForExit(5000);
+            this.certDir = certDir;
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
             if (Directory.Exists(certDir))
             {
                 Directory.Delete(certDir, true);

@@ -1,60 +1,22 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenmerioUtil;
 
 namespace Security.Tests
 {
-    /// <summary>Starts stubs/Zenmerio/zenmerio_standin.py on a free port of 127.0.0.1.</summary>
-    public class ZenmerioStandIn : IDisposable
+    /// <summary>Starts stubs/Zenmerio/zenmerio_standin.py and points the token request at it.</summary>
+    public class ZenmerioStandIn : StandIn
     {
-        private readonly Process process;
+        public string BaseUrl { get { return "http://" + Host; } }
 
-        public string BaseUrl { get; }
+        public string Host { get { return "127.0.0.1:" + Port; } }
 
-        public string Host { get; }
-
-        public ZenmerioStandIn()
+        public ZenmerioStandIn() : base(Path.Combine("Zenmerio", "zenmerio_standin.py"), "\"" + Path.Combine(RepoRoot, "stubs", "Zenmerio", "zenmerio.json") + "\"")
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Security.sln")))
-            {
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            string stub = Path.Combine(dir, "stubs", "Zenmerio");
-            var info = new ProcessStartInfo("python3", "zenmerio_standin.py 0 zenmerio.json")
-            {
-                WorkingDirectory = stub,
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            process = Process.Start(info);
-            process.ErrorDataReceived += (s, e) => { };
-            process.BeginErrorReadLine();
-            Task<string> line = process.StandardOutput.ReadLineAsync();
-            if (!line.Wait(TimeSpan.FromSeconds(15)) || line.Result == null)
-            {
-                Dispose();
-                throw new InvalidOperationException("zenmerio stand-in did not start");
-            }
-            Host = line.Result.Substring(line.Result.LastIndexOf(' ') + 1);
-            BaseUrl = "http://" + Host;
             ZenmerioMspHelper.TokenUrl = BaseUrl + "/connect/token";
-        }
-
-        public void Dispose()
-        {
-            if (!process.HasExited)
-            {
-                process.Kill();
-                process.WaitForExit(5000);
-            }
-            process.Dispose();
         }
     }
 
