@@ -176,7 +176,7 @@ namespace Utility
                 Rotate();
 
                 if (_baseName != "")
-                    _mylog = new StreamWriter(_directory + "\\" + _baseName + "." + _extension);
+                    _mylog = new StreamWriter(_directory + "\\" + _baseName + "." + _extension, true);
             }
             catch
             {

@@ -29,18 +29,18 @@ namespace Utility
     {
         /// <summary>
         /// Wipes and recreates tmpDir, copies every file into it under its relative name, and packs
-        /// the copies. tmpDir is removed again at the end, even when packing failed, because every
-        /// error is swallowed.
+        /// the copies. tmpDir is removed again at the end, even when saving the archive fails; that
+        /// error reaches the caller.
         /// </summary>
         public static void Compress(string ziparchive, List<string> thingsToZip, string tmpDir)
         {
             MyUtility.RemoveDir(tmpDir);
             MyUtility.CreateDir(tmpDir);
-            MyUtility.FileDelete(ziparchive);
 
             List<MyZipItem> zipitems = new List<MyZipItem>();
             if (!ziparchive.Contains("."))
                 ziparchive += ".zip";
+            MyUtility.FileDelete(ziparchive);
 
             foreach (string path in thingsToZip)
             {
@@ -128,9 +128,10 @@ namespace Utility
                     zip.Save();
                 }
             }
-            catch { }
-
-            MyUtility.RemoveDir(tmpDir);
+            finally
+            {
+                MyUtility.RemoveDir(tmpDir);
+            }
         }
 
         /// <summary>
@@ -151,6 +152,8 @@ namespace Utility
                         var clean = SanitizeFileName(e.FileName);
                         e.FileName = clean;
                     }
+                    else
+                        e.FileName = SanitizeFileName(e.FileName) + "/";
 
                     e.Extract(outdir, ExtractExistingFileAction.OverwriteSilently);
                 }
@@ -176,6 +179,8 @@ namespace Utility
                         var clean = SanitizeFileName(e.FileName);
                         e.FileName = clean;
                     }
+                    else
+                        e.FileName = SanitizeFileName(e.FileName) + "/";
 
                     e.Extract(outdir, ExtractExistingFileAction.OverwriteSilently);
                 }
@@ -204,6 +209,8 @@ namespace Utility
                             var clean = SanitizeFileName(e.FileName);
                             e.FileName = clean;
                         }
+                        else
+                            e.FileName = SanitizeFileName(e.FileName) + "/";
 
                         e.Extract(outdir, ExtractExistingFileAction.OverwriteSilently);
                     }
@@ -309,7 +316,7 @@ namespace Utility
                             for (int i = 1; i < zipPathParts.Length - 1; i++)
                                 zippath += ("\\" + zipPathParts[i]);
                             if (removeFolderBase)
-                                zippath = zippath.Replace(folder, string.Empty);
+                                zippath = new FileInfo(p).DirectoryName.Replace(folder, string.Empty);
                             zip.AddFile(p, zippath);
                         }
                         else if (removeFolderIfself && zipPathParts.Length > 2)
@@ -525,7 +532,7 @@ namespace Utility
                                 zippath += ("\\" + zipPathParts[i]);
 
                             if (removeStartOfPath != "" && zippath.StartsWith(removeStartOfPath))
-                                zippath = zippath.Replace(removeStartOfPath, string.Empty);
+                                zippath = zippath.Substring(removeStartOfPath.Length);
 
                             zip.AddFile(p, zippath);
                         }
@@ -585,7 +592,7 @@ namespace Utility
 
         /// <summary>
         /// Cleans each '/'-separated segment and drops empty, whitespace-only or dot-only ones. For
-        /// "../a:b/c.txt" the result is "ab//c.txt".
+        /// "../a:b/c.txt" the result is "ab/c.txt".
         /// </summary>
         public static string SanitizeFileName(string filename)
         {
@@ -603,7 +610,7 @@ namespace Utility
                 ris.Add(clean);
             }
 
-            return string.Join("//", ris.ToArray());
+            return string.Join("/", ris.ToArray());
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void WithoutLogsToKeepReopeningStartsTheFileAfresh()
+        public void WithoutLogsToKeepReopeningKeepsWhatWasWritten()
         {
             Log log = new Log(dir, "k", "log");
             log.MaxBytes = 6;
@@ -90,7 +90,7 @@ namespace Security.Tests
             log.Write("after", 0, false, false);
             log.Close();
 
-            Assert.Equal("after", Text("k.log"));
+            Assert.Equal("123456" + Environment.NewLine + "after", Text("k.log"));
             Assert.Single(Directory.GetFiles(dir));
         }
     }

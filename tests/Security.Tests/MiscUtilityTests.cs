@@ -56,6 +56,10 @@ namespace Security.Tests
             comparer.SetPropertyAndDirection(props["Owner"], ListSortDirection.Ascending);
             rows.Sort(comparer);
             Assert.Equal(new[] { "c", "a", "b" }, rows.Select(r => r.Name));
+
+            comparer.SetPropertyAndDirection(props["Size"], ListSortDirection.Ascending);
+            rows.Sort(comparer);
+            Assert.Equal(new[] { "c", "b", "a" }, rows.Select(r => r.Name));
         }
 
         [Fact]

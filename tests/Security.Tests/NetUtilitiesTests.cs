@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using Utility.Network;
 using Xunit;
 
@@ -23,6 +24,18 @@ namespace Security.Tests
             Assert.Equal(11, NetUtilities.GetIpCount("10.0.0.1-10.0.0.10, 10.0.0.50,"));
             Assert.Equal(0, NetUtilities.GetIpCount("10.0.0.1"));
             Assert.Throws<FormatException>(() => NetUtilities.GetIpCount("10.0.0.1-oops"));
+
+            // A range that ends at the all-ones address stops there.
+            var top = Task.Run(() => NetUtilities.GetIpListFromRange("255.255.255.254-255.255.255.255"));
+            Assert.True(top.Wait(10000));
+            Assert.Equal(new[] { "255.255.255.254", "255.255.255.255" }, top.Result);
+            var count = Task.Run(() => NetUtilities.GetIpCount("255.255.255.250-255.255.255.255") + NetUtilities.GetIpCount(new List<string> { "255.255.255.255-255.255.255.255" })
+                + NetUtilities.GetIpCount(new List<string> { "255.255.255.254-255.255.255.255" }, 0));
+            Assert.True(count.Wait(10000));
+            Assert.Equal(9, count.Result);
+            var merged = Task.Run(() => NetUtilities.GetIpListWithRanges(new List<string> { "255.255.255.250-255.255.255.255" }));
+            Assert.True(merged.Wait(10000));
+            Assert.Equal(new[] { "255.255.255.250-255.255.255.255" }, merged.Result);
 
             Assert.Equal("10.0.1.0", NetUtilities.GetNextIp("10.0.0.255"));
             Assert.Equal("", NetUtilities.GetNextIp("not-an-ip"));

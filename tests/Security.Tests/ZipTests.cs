@@ -75,6 +75,11 @@ namespace Security.Tests
 
             Zip.Compress(P("copied.zip"), new List<string> { P("src", "sub", "a.txt") }, P("tmp"));
             Assert.Equal(new[] { "a.txt" }, Zip.GetFileListing(P("copied.zip")));
+            Zip.Compress(P("copied"), new List<string> { P("src", "sub", "b.log") }, P("tmp"));
+            Assert.Equal(new[] { "b.log" }, Zip.GetFileListing(P("copied.zip")));
+
+            Assert.ThrowsAny<Exception>(() => Zip.Compress(P("nowhere", "x.zip"), things, P("tmp")));
+            Assert.False(Directory.Exists(P("tmp")));
         }
 
         [Fact]
@@ -97,6 +102,25 @@ namespace Security.Tests
             Assert.Equal("beta", File.ReadAllText(P("some", "docs", "b.log")));
 
             Assert.Throws<FileNotFoundException>(() => Zip.Extract(P("absent.zip"), P("none")));
+        }
+
+        [Fact]
+        public void ExtractKeepsRootedFolderAndDriveEntriesInsideOutdir()
+        {
+            string archive = P("rooted.zip");
+            using (var zip = new System.IO.Compression.ZipArchive(File.Create(archive), System.IO.Compression.ZipArchiveMode.Create))
+            {
+                zip.CreateEntry("/" + P("escaped") + "/");
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry("C:" + P("esc2", "f.txt")).Open()))
+                    w.Write("x");
+            }
+
+            Zip.Extract(archive, P("out"));
+
+            Assert.False(Directory.Exists(P("escaped")));
+            Assert.False(Directory.Exists(P("esc2")));
+            Assert.Single(Directory.GetDirectories(P("out"), "escaped", SearchOption.AllDirectories));
+            Assert.Single(Directory.GetFiles(P("out"), "f.txt", SearchOption.AllDirectories));
         }
 
         [Fact]
@@ -164,8 +188,8 @@ namespace Security.Tests
         }
 
         [Theory]
-        [InlineData("../a\0b/c.txt", "ab//c.txt")]
-        [InlineData("docs/./x/ . /.../f.txt", "docs//x//f.txt")]
+        [InlineData("../a\0b/c.txt", "ab/c.txt")]
+        [InlineData("docs/./x/ . /.../f.txt", "docs/x/f.txt")]
         [InlineData("/..//", "")]
         public void SanitizeFileNameDropsDotSegmentsAndInvalidCharacters(string name, string clean)
         {

@@ -75,6 +75,7 @@ namespace Utility.DomainController
                     if (doms == "") doms = result.Properties["dnsroot"][0].ToString();
                     else doms = doms + "," +  result.Properties["dnsroot"][0].ToString();
                 }
+                resultsx.Dispose();
                 dSearch.Dispose();
             }
             catch (Exception ex)
@@ -186,6 +187,7 @@ namespace Utility.DomainController
                     GetOUsAndContainers(newLdap, user, pwd, dcd, firstLevelOnly, includeAdv);
                     dcd.ouList.Sort();
                 }
+                results.Dispose();
                 dSearch.Dispose();
             }
             catch (Exception ex)
@@ -259,6 +261,7 @@ namespace Utility.DomainController
                     catch
                     { }
                 }
+                results.Dispose();
                 dSearch.Dispose();
             }
             catch

@@ -9,7 +9,7 @@ namespace MyPropertyComparer
     // SEE http://stackoverflow.com/questions/2148087/sortablebindinglistt-doesnt-support-more-than-one-property-sorting
     public class PropertyComparer<T> : IComparer<T>
     {
-        private readonly IComparer comparer;
+        private IComparer comparer;
         private PropertyDescriptor propertyDescriptor;
         private int reverse;
 
@@ -34,6 +34,8 @@ namespace MyPropertyComparer
         private void SetPropertyDescriptor(PropertyDescriptor descriptor)
         {
             propertyDescriptor = descriptor;
+            comparer = (IComparer) typeof (Comparer<>).MakeGenericType(descriptor.PropertyType).InvokeMember("Default",
+                BindingFlags.GetProperty | BindingFlags.Static | BindingFlags.Public, null, null, null);
         }
 
         private void SetListSortDirection(ListSortDirection direction)

@@ -161,6 +161,8 @@ namespace Utility.Network
                     {
                     }
 
+                    if (startIp == endIp)
+                        break;
                     startIp += 1;
                 } // while 
             }
@@ -533,7 +535,7 @@ namespace Utility.Network
                     startIpAddr = IPAddress.Parse(tmp[0].Trim());
                     IPAddress endIpAddr = new IPAddress(1);
                     endIpAddr = IPAddress.Parse(tmp[1].Trim());
-                    uint startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
+                    ulong startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
                     uint endIp = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
                     while (startIp <= endIp)
                     {
@@ -575,7 +577,7 @@ namespace Utility.Network
             startIpAddr = IPAddress.Parse(tmp[0].Trim());
             IPAddress endIpAddr = new IPAddress(1);
             endIpAddr = IPAddress.Parse(tmp[1].Trim());
-            uint startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
+            ulong startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
             uint endIp = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
 
             while (startIp <= endIp)
@@ -721,6 +723,8 @@ namespace Utility.Network
                             while (ip1 <= ip2)
                             {
                                 MyUtility.AddToUniqueList(uintList, ip1);
+                                if (ip1 == ip2)
+                                    break;
                                 ip1++;
                             }
                         }
@@ -882,7 +886,7 @@ namespace Utility.Network
                     startIpAddr = IPAddress.Parse(tmp[0].Trim());
                     IPAddress endIpAddr = new IPAddress(1);
                     endIpAddr = IPAddress.Parse(tmp[1].Trim());
-                    uint startIp2 = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
+                    ulong startIp2 = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
                     uint endIp2 = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
 
                     string ipRange = startIpAddr + "-" + endIpAddr;

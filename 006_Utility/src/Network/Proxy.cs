@@ -57,6 +57,7 @@ namespace Utility.Network
                         }
                         else
                         {
+                            ps.settingsError = "";
                             if (ps1.useProxy)
                             {
                                 // Load proxy settings and enable proxy
