@@ -29,7 +29,7 @@ namespace VMwareDataCollector
         public List<VMwarePortGroup> portGroups = new List<VMwarePortGroup>();
         public List<VMwareHostVirtualNic> hostVirtualNics = new List<VMwareHostVirtualNic>();
 
-        public VMwareHost(string host, string user, string password, bool disableSso = true, bool ignoreCert = true)
+        public VMwareHost(string host, string user, string password, bool disableSso = true, bool ignoreCert = false)
         {
             this.Host = host;
             this.Hostname = host;
@@ -72,6 +72,7 @@ namespace VMwareDataCollector
                 catch (Exception e)
                 {
                     this.ConnectionError = e.Message;
+                    VMwareUtil.Disconnect(this.au);
                     return;
                 }
                 try
@@ -192,7 +193,7 @@ namespace VMwareDataCollector
 
     public class VMwareUtil
     {
-        public static AppUtil.AppUtil Connect(string host, string user, string password, bool disableSso = true, bool ignoreCert = true)
+        public static AppUtil.AppUtil Connect(string host, string user, string password, bool disableSso = true, bool ignoreCert = false)
         {
             AppUtil.AppUtil au = null;
 
@@ -600,7 +601,7 @@ namespace VMwareDataCollector
         }
 
 
-        public static List<VMwareGuest> PerformCollection(string host, string user, string password, bool disableSso = true, bool ignoreCert = true)
+        public static List<VMwareGuest> PerformCollection(string host, string user, string password, bool disableSso = true, bool ignoreCert = false)
         {
             List<VMwareGuest> result = new List<VMwareGuest>();
 

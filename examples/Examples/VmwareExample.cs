@@ -17,7 +17,9 @@ namespace Examples
                 return 1;
             }
 
-            VMwareHost host = new VMwareHost(args[1], args[2], args[3]);
+            // The host's certificate is checked unless the caller chooses to take any; here it is
+            // taken, as the stand-in's is self-signed.
+            VMwareHost host = new VMwareHost(args[1], args[2], args[3], ignoreCert: true);
             host.getNetworkingInfo = true;
             host.PerformCollection();
             if (host.ConnectionError != "")

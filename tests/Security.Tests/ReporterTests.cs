@@ -33,6 +33,7 @@ namespace Security.Tests
         }
     }
 
+    [Collection("certificate check")]
     public class ReporterTests : IClassFixture<ReporterFixture>
     {
         readonly ReporterFixture reporter;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using VMwareDataCollector;
 using Xunit;
@@ -39,6 +40,7 @@ namespace Security.Tests
         }
     }
 
+    [Collection("certificate check")]
     public class VMwareTests : IClassFixture<VSphereStandIn>
     {
         private readonly VSphereStandIn server;
@@ -53,13 +55,33 @@ namespace Security.Tests
         [InlineData("wrong", "Cannot complete login due to an incorrect user name or password.")]
         public void TestConnectionGivesEmptyOrTheLoginError(string password, string expected)
         {
-            Assert.Equal(expected, new VMwareHost(server.Host, VSphereStandIn.User, password).TestConnection());
+            Assert.Equal(expected, new VMwareHost(server.Host, VSphereStandIn.User, password, ignoreCert: true).TestConnection());
+        }
+
+        [Fact]
+        public void ByDefaultTheHostCertificateIsChecked()
+        {
+            RemoteCertificateValidationCallback before = ServicePointManager.ServerCertificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback = null;
+            try
+            {
+                // a stand-in of its own, so that no connection opened under another check is reused
+                using (VSphereStandIn selfSigned = new VSphereStandIn())
+                {
+                    Assert.NotEqual("", new VMwareHost(selfSigned.Host, VSphereStandIn.User, VSphereStandIn.Password).TestConnection());
+                    Assert.Equal("", new VMwareHost(selfSigned.Host, VSphereStandIn.User, VSphereStandIn.Password, ignoreCert: true).TestConnection());
+                }
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = before;
+            }
         }
 
         [Fact]
         public void PerformCollectionWithNetworkingPlacesEveryNicOnItsSwitch()
         {
-            VMwareHost host = new VMwareHost(server.Host, VSphereStandIn.User, VSphereStandIn.Password);
+            VMwareHost host = new VMwareHost(server.Host, VSphereStandIn.User, VSphereStandIn.Password, ignoreCert: true);
             host.getNetworkingInfo = true;
             host.PerformCollection();
 
@@ -100,7 +122,7 @@ namespace Security.Tests
         [Fact]
         public void PerformCollectionWithoutNetworkingGetsHostAndGuestsOnly()
         {
-            VMwareHost host = new VMwareHost(server.Host, VSphereStandIn.User, VSphereStandIn.Password);
+            VMwareHost host = new VMwareHost(server.Host, VSphereStandIn.User, VSphereStandIn.Password, ignoreCert: true);
             host.PerformCollection();
 
             Assert.Equal("", host.ConnectionError);
@@ -118,7 +140,7 @@ namespace Security.Tests
         public void GuestCollectionFollowsTheTokenOverEveryPage()
         {
             // The stand-in's sample inventory sends two objects a page: five guests take three pages.
-            var guests = VMwareGuestDataCollector.PerformCollection(server.Host, VSphereStandIn.User, VSphereStandIn.Password);
+            var guests = VMwareGuestDataCollector.PerformCollection(server.Host, VSphereStandIn.User, VSphereStandIn.Password, ignoreCert: true);
 
             Assert.Equal(new[] { "web01", "db01", "build01", "legacy01", "jump01" }, guests.Select(g => g.Name));
         }

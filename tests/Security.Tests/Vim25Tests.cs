@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Security.Tests
 {
+    [Collection("certificate check")]
     public class Vim25Tests : IClassFixture<VSphereStandIn>
     {
         private readonly VSphereStandIn server;
