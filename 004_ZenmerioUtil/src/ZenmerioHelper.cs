@@ -39,7 +39,7 @@ namespace ZenmerioUtil
                 using (WebClient wc = new WebClient())
                 {
                     wc.Headers["Accept"] = "*/*";
-                    string url = String.Format("http://{0}/api/{1}", Host, "login");
+                    string url = String.Format("https://{0}/api/{1}", Host, "login");
 
                     JObject obj = new JObject();
                     obj["username"] = this.Username;
@@ -93,7 +93,7 @@ namespace ZenmerioUtil
                     wc.Headers["Accept"] = "*/*";
                     wc.Headers["AuthToken"] = authCode;
 
-                    string url = string.Format("http://{0}/api/backups", Host);
+                    string url = string.Format("https://{0}/api/backups", Host);
 
                     var response = wc.DownloadString(new Uri(url));
                     var data = JObject.Parse(response);
@@ -136,7 +136,7 @@ namespace ZenmerioUtil
                     wc.Headers["Accept"] = "*/*";
                     wc.Headers["AuthToken"] = AuthCode;
 
-                    string url = string.Format("http://{0}/api/{1}", Host, resource);
+                    string url = string.Format("https://{0}/api/{1}", Host, resource);
 
                     var response = wc.DownloadString(new Uri(url));
                     var data = JObject.Parse(response);

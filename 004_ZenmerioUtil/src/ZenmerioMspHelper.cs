@@ -56,7 +56,7 @@ namespace ZenmerioUtil
                     wr.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                     wr.Headers.Add("Authorization", "Basic " + base64Credentials);
                     wr.Headers["Accept"] = "*/*";
-                    wr.Headers[HttpRequestHeader.AcceptEncoding] = "gzip, deflate, br";
+                    wr.Headers[HttpRequestHeader.AcceptEncoding] = "identity";
 
                     var response = wr.UploadString(new Uri(tokenUrl), "POST", postData);
 
@@ -67,6 +67,8 @@ namespace ZenmerioUtil
             }
             catch (WebException exc)
             {
+                if (exc.Response == null)
+                    throw;
                 using (StreamReader sr = new StreamReader(exc.Response.GetResponseStream()))
                 {
                     string responseText = sr.ReadToEnd();
@@ -85,6 +87,7 @@ namespace ZenmerioUtil
                         }
                     }
                 }
+                throw;
             }
 
             return token;
@@ -188,8 +191,9 @@ namespace ZenmerioUtil
 
                     }
                 }
+                throw;
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
 
             return results;
         }

@@ -1,6 +1,8 @@
 #!/usr/bin/env python3
 """Stand-in for the backup appliance REST API and the MSP REST API (with its token service),
-the hosts ZenmerioUtil talks to. Plain HTTP on 127.0.0.1, data from a JSON file.
+the hosts ZenmerioUtil talks to. HTTPS on 127.0.0.1 with a self-signed certificate made at start
+(openssl), data from a JSON file. A reply is gzip-encoded when the request's Accept-Encoding asks
+for gzip, as a real server's would be.
 
     python3 zenmerio_standin.py <port|0> <data.json>
 
@@ -13,10 +15,16 @@ or 400 {error}; GET /v1/appliances, /v1/assets (customer_id), /v1/backupiq/alert
 (capped at the data's max_page_size), total pages in the Paging-Total-Pages header.
 """
 import base64
+import gzip
 import json
 import math
+import os
 import secrets
+import shutil
+import ssl
+import subprocess
 import sys
+import tempfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
@@ -33,6 +41,9 @@ class Handler(BaseHTTPRequestHandler):
         body = json.dumps(obj).encode("utf-8")
         self.send_response(status)
         self.send_header("Content-Type", "application/json")
+        if "gzip" in self.headers.get("Accept-Encoding", ""):
+            body = gzip.compress(body)
+            self.send_header("Content-Encoding", "gzip")
         self.send_header("Content-Length", str(len(body)))
         for k, v in (headers or {}).items():
             self.send_header(k, v)
@@ -106,7 +117,15 @@ def main():
         sys.exit("usage: zenmerio_standin.py <port|0> <data.json>")
     with open(sys.argv[2], encoding="utf-8") as f:
         DATA.update(json.load(f))
+    work = tempfile.mkdtemp()
+    cert, key = os.path.join(work, "cert.pem"), os.path.join(work, "key.pem")
+    subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "1", "-subj",
+                    "/CN=127.0.0.1", "-keyout", key, "-out", cert], check=True, capture_output=True)
+    context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    context.load_cert_chain(cert, key)
+    shutil.rmtree(work)
     server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler)
+    server.socket = context.wrap_socket(server.socket, server_side=True)
     print("listening on 127.0.0.1:%d" % server.server_address[1], flush=True)
     server.serve_forever()
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -7,19 +8,24 @@ using ZenmerioUtil;
 
 namespace Security.Tests
 {
-    /// <summary>Starts stubs/Zenmerio/zenmerio_standin.py and points the token request at it.</summary>
+    /// <summary>
+    /// Starts stubs/Zenmerio/zenmerio_standin.py and points the token request at it; its
+    /// certificate is self-signed, so every certificate is taken.
+    /// </summary>
     public class ZenmerioStandIn : StandIn
     {
-        public string BaseUrl { get { return "http://" + Host; } }
+        public string BaseUrl { get { return "https://" + Host; } }
 
         public string Host { get { return "127.0.0.1:" + Port; } }
 
         public ZenmerioStandIn() : base(Path.Combine("Zenmerio", "zenmerio_standin.py"), "\"" + Path.Combine(RepoRoot, "stubs", "Zenmerio", "zenmerio.json") + "\"")
         {
             ZenmerioMspHelper.TokenUrl = BaseUrl + "/connect/token";
+            ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
         }
     }
 
+    [Collection("certificate check")]
     public class ZenmerioTests : IClassFixture<ZenmerioStandIn>
     {
         private readonly ZenmerioStandIn standIn;
@@ -102,6 +108,14 @@ namespace Security.Tests
         {
             var error = Assert.Throws<Exception>(() => new ZenmerioMspHelper(standIn.BaseUrl, "msp-client", "wrong"));
             Assert.Equal("Unable to Authenticate", error.Message);
+        }
+
+        [Fact]
+        public void MspListErrorReachesTheCaller()
+        {
+            var helper = new ZenmerioMspHelper(standIn.BaseUrl + "/missing", "msp-client", "msp-secret");
+            var error = Assert.Throws<WebException>(() => helper.GetAppliances());
+            Assert.Contains("404", error.Message);
         }
     }
 }
