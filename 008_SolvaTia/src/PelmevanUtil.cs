@@ -234,9 +234,8 @@ namespace SolvaTia
             {
                 Regex spaceReplacer = new Regex(@"[ ]{2,}", RegexOptions.None);
                 string ans = spaceReplacer.Replace(input, " ");
-                // The character class contains the characters \r, \n and |, so a run of two or
-                // more of any of them, including "||", becomes a single Environment.NewLine.
-                ans = Regex.Replace(ans, @"([\r\n|\n]{2,})", Environment.NewLine);
+                // A run of two or more \r and \n characters becomes a single Environment.NewLine.
+                ans = Regex.Replace(ans, @"([\r\n]{2,})", Environment.NewLine);
                 StringBuilder output = new StringBuilder(ans.Length);
                 foreach (char c in ans)
                 {
@@ -266,7 +265,7 @@ namespace SolvaTia
             for (int p = 0; p < s.Length; p++)
             {
                 char ch = s[p];
-                switch ((byte)ch)
+                switch ((int)ch)
                 {
                     case 0x07: /* Bell */
                     case 0x19:

@@ -247,7 +247,7 @@ namespace Security.Tests
         [Fact]
         public void CleanupStringReplacesBellNullAnd0x19()
         {
-            Assert.Equal("a-b-c-d\te", PelmevanUtil.CleanupString("a\u0007b\0c\u0019d\te", "-"));
+            Assert.Equal("a-b-c-d\te\u0419\u0107\u0100", PelmevanUtil.CleanupString("a\u0007b\0c\u0019d\te\u0419\u0107\u0100", "-"));
         }
     }
 }
