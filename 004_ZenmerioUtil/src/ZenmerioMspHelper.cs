@@ -193,7 +193,6 @@ namespace ZenmerioUtil
                 }
                 throw;
             }
-            catch (Exception) { throw; }
 
             return results;
         }

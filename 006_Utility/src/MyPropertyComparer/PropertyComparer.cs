@@ -15,10 +15,7 @@ namespace MyPropertyComparer
 
         public PropertyComparer(PropertyDescriptor property, ListSortDirection direction)
         {
-            propertyDescriptor = property;
-            Type comparerForPropertyType = typeof (Comparer<>).MakeGenericType(property.PropertyType);
-            comparer = (IComparer) comparerForPropertyType.InvokeMember("Default",
-                BindingFlags.GetProperty | BindingFlags.Static | BindingFlags.Public, null, null, null);
+            SetPropertyDescriptor(property);
             SetListSortDirection(direction);
         }
 
@@ -34,7 +31,8 @@ namespace MyPropertyComparer
         private void SetPropertyDescriptor(PropertyDescriptor descriptor)
         {
             propertyDescriptor = descriptor;
-            comparer = (IComparer) typeof (Comparer<>).MakeGenericType(descriptor.PropertyType).InvokeMember("Default",
+            Type comparerForPropertyType = typeof (Comparer<>).MakeGenericType(descriptor.PropertyType);
+            comparer = (IComparer) comparerForPropertyType.InvokeMember("Default",
                 BindingFlags.GetProperty | BindingFlags.Static | BindingFlags.Public, null, null, null);
         }
 
