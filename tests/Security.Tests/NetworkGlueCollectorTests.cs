@@ -56,7 +56,7 @@ namespace Security.Tests
         /// </summary>
         private string NewCopy(string url = null)
         {
-            string source = Path.Combine(StandIn.RepoRoot, "001_NetworkGlueCollector", "bin", testBin.Parent.Name, "net48");
+            string source = Path.Combine(StandIn.RepoRoot, "NetworkGlueCollector", "bin", testBin.Parent.Name, "net48");
             string dir = Path.Combine(Path.GetTempPath(), "ngc" + Path.GetRandomFileName().Replace(".", ""));
             Directory.CreateDirectory(dir);
             copies.Add(dir);
