@@ -41,16 +41,16 @@ namespace Vim25Api {
         private System.Threading.SendOrPostCallback ValidateCredentialsInGuestOperationCompleted;
 
         /// <remarks/>
-        public event AddGuestAliasCompletedEventHandler aan;
+        public event AddGuestAliasCompletedEventHandler AddGuestAliasCompleted;
 
         /// <remarks/>
-        public event CheckCompatibility_TaskCompletedEventHandler aaj;
+        public event CheckCompatibility_TaskCompletedEventHandler CheckCompatibility_TaskCompleted;
 
         /// <remarks/>
-        public event CheckMigrate_TaskCompletedEventHandler aal;
+        public event CheckMigrate_TaskCompletedEventHandler CheckMigrate_TaskCompleted;
 
         /// <remarks/>
-        public event CheckRelocate_TaskCompletedEventHandler aam;
+        public event CheckRelocate_TaskCompletedEventHandler CheckRelocate_TaskCompleted;
 
         /// <remarks/>
         public event CreateCollectorForTasksCompletedEventHandler CreateCollectorForTasksCompleted;
@@ -68,7 +68,7 @@ namespace Vim25Api {
         public event DeployVMCompletedEventHandler DeployVMCompleted;
 
         /// <remarks/>
-        public event ExportSnapshotCompletedEventHandler aai;
+        public event ExportSnapshotCompletedEventHandler ExportSnapshotCompleted;
 
         /// <remarks/>
         public event GetAllVRPIdsCompletedEventHandler GetAllVRPIdsCompleted;
@@ -98,10 +98,10 @@ namespace Vim25Api {
         public event InstallIoFilter_TaskCompletedEventHandler InstallIoFilter_TaskCompleted;
 
         /// <remarks/>
-        public event ListGuestAliasesCompletedEventHandler aaq;
+        public event ListGuestAliasesCompletedEventHandler ListGuestAliasesCompleted;
 
         /// <remarks/>
-        public event ListGuestMappedAliasesCompletedEventHandler aar;
+        public event ListGuestMappedAliasesCompletedEventHandler ListGuestMappedAliasesCompleted;
 
         /// <remarks/>
         public event QueryDisksUsingFilterCompletedEventHandler QueryDisksUsingFilterCompleted;
@@ -116,13 +116,13 @@ namespace Vim25Api {
         public event QueryIpPoolsCompletedEventHandler QueryIpPoolsCompleted;
 
         /// <remarks/>
-        public event QueryVMotionCompatibilityEx_TaskCompletedEventHandler aak;
+        public event QueryVMotionCompatibilityEx_TaskCompletedEventHandler QueryVMotionCompatibilityEx_TaskCompleted;
 
         /// <remarks/>
-        public event RemoveGuestAliasCompletedEventHandler aao;
+        public event RemoveGuestAliasCompletedEventHandler RemoveGuestAliasCompleted;
 
         /// <remarks/>
-        public event RemoveGuestAliasByCertCompletedEventHandler aap;
+        public event RemoveGuestAliasByCertCompletedEventHandler RemoveGuestAliasByCertCompleted;
 
         /// <remarks/>
         public event ResolveInstallationErrorsOnCluster_TaskCompletedEventHandler ResolveInstallationErrorsOnCluster_TaskCompleted;
@@ -149,6 +149,6 @@ namespace Vim25Api {
         public event UpgradeIoFilter_TaskCompletedEventHandler UpgradeIoFilter_TaskCompleted;
 
         /// <remarks/>
-        public event ValidateCredentialsInGuestCompletedEventHandler aas;
+        public event ValidateCredentialsInGuestCompletedEventHandler ValidateCredentialsInGuestCompleted;
     }
 }

@@ -25,14 +25,14 @@ namespace Vim25Api {
         /// attached, the result, including any error, is discarded without being raised.
         /// </summary>
         private void OnExportSnapshotOperationCompleted(object arg) {
-            if ((this.aai != null)) {
+            if ((this.ExportSnapshotCompleted != null)) {
                 // The cast only runs when a handler exists, so a call made with no subscriber does
                 // no unpacking.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
                 // Results, Error, Cancelled and UserState are passed through unchanged. When Error
                 // is set, reading the typed result from the event args is expected to throw rather
                 // than return a value.
-                this.aai(this, new ExportSnapshotCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ExportSnapshotCompleted(this, new ExportSnapshotCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -111,9 +111,9 @@ namespace Vim25Api {
         /// asynchronous call are silently dropped.
         /// </summary>
         private void OnCheckCompatibility_TaskOperationCompleted(object arg) {
-            if ((this.aaj != null)) {
+            if ((this.CheckCompatibility_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aaj(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckCompatibility_TaskCompleted(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -162,9 +162,9 @@ namespace Vim25Api {
         /// the response.
         /// </summary>
         private void OnQueryVMotionCompatibilityEx_TaskOperationCompleted(object arg) {
-            if ((this.aak != null)) {
+            if ((this.QueryVMotionCompatibilityEx_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aak(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryVMotionCompatibilityEx_TaskCompleted(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -236,9 +236,9 @@ namespace Vim25Api {
         /// not observed.
         /// </summary>
         private void OnCheckMigrate_TaskOperationCompleted(object arg) {
-            if ((this.aal != null)) {
+            if ((this.CheckMigrate_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aal(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckMigrate_TaskCompleted(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -290,9 +290,9 @@ namespace Vim25Api {
         /// the call failed.
         /// </summary>
         private void OnCheckRelocate_TaskOperationCompleted(object arg) {
-            if ((this.aam != null)) {
+            if ((this.CheckRelocate_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aam(this, new CheckRelocate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckRelocate_TaskCompleted(this, new CheckRelocate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -360,11 +360,11 @@ namespace Vim25Api {
         /// report Error, Cancelled and UserState.
         /// </summary>
         private void OnAddGuestAliasOperationCompleted(object arg) {
-            if ((this.aan != null)) {
+            if ((this.AddGuestAliasCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
                 // Handlers must check Error themselves, since no typed result is there to throw on
                 // access.
-                this.aan(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddGuestAliasCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -419,9 +419,9 @@ namespace Vim25Api {
         /// goes unnoticed.
         /// </summary>
         private void OnRemoveGuestAliasOperationCompleted(object arg) {
-            if ((this.aao != null)) {
+            if ((this.RemoveGuestAliasCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aao(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveGuestAliasCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -470,9 +470,9 @@ namespace Vim25Api {
         /// user state.
         /// </summary>
         private void OnRemoveGuestAliasByCertOperationCompleted(object arg) {
-            if ((this.aap != null)) {
+            if ((this.RemoveGuestAliasByCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aap(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveGuestAliasByCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -526,9 +526,9 @@ namespace Vim25Api {
         /// returning null.
         /// </summary>
         private void OnListGuestAliasesOperationCompleted(object arg) {
-            if ((this.aaq != null)) {
+            if ((this.ListGuestAliasesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aaq(this, new ListGuestAliasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListGuestAliasesCompleted(this, new ListGuestAliasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -575,9 +575,9 @@ namespace Vim25Api {
         /// The event is raised only when a handler is attached.
         /// </summary>
         private void OnListGuestMappedAliasesOperationCompleted(object arg) {
-            if ((this.aar != null)) {
+            if ((this.ListGuestMappedAliasesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aar(this, new ListGuestMappedAliasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListGuestMappedAliasesCompleted(this, new ListGuestMappedAliasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -623,9 +623,9 @@ namespace Vim25Api {
         /// value.
         /// </summary>
         private void OnValidateCredentialsInGuestOperationCompleted(object arg) {
-            if ((this.aas != null)) {
+            if ((this.ValidateCredentialsInGuestCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = (System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg);
-                this.aas(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ValidateCredentialsInGuestCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
