@@ -12,12 +12,11 @@ namespace Vim25Api {
                 // ExportSnapshot call on this instance.
                 this.ExportSnapshotOperationCompleted = new System.Threading.SendOrPostCallback(this.OnExportSnapshotOperationCompleted);
             }
-            object[] pvalues = new object[1];
-            pvalues[0] = _this;
             // InvokeAsync returns at once. Completion is delivered through
             // OnExportSnapshotOperationCompleted on the synchronization context that was current
             // when the call started.
-            this.InvokeAsync("ExportSnapshot", pvalues, this.ExportSnapshotOperationCompleted, userState);
+            this.InvokeAsync("ExportSnapshot", new object[] {
+                        _this}, this.ExportSnapshotOperationCompleted, userState);
         }
         
         /// <summary>
@@ -97,13 +96,12 @@ namespace Vim25Api {
             }
             // The slot order must match the CheckCompatibility_Task signature exactly: this, vm,
             // host, pool, testType.
-            object[] pvalues = new object[5];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = host;
-            pvalues[3] = pool;
-            pvalues[4] = testType;
-            this.InvokeAsync("CheckCompatibility_Task", pvalues, this.CheckCompatibility_TaskOperationCompleted, userState);
+            this.InvokeAsync("CheckCompatibility_Task", new object[] {
+                        _this,
+                        vm,
+                        host,
+                        pool,
+                        testType}, this.CheckCompatibility_TaskOperationCompleted, userState);
         }
         
         /// <summary>
@@ -150,11 +148,10 @@ namespace Vim25Api {
             if ((this.QueryVMotionCompatibilityEx_TaskOperationCompleted == null)) {
                 this.QueryVMotionCompatibilityEx_TaskOperationCompleted = new System.Threading.SendOrPostCallback(this.OnQueryVMotionCompatibilityEx_TaskOperationCompleted);
             }
-            object[] pvalues = new object[3];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = host;
-            this.InvokeAsync("QueryVMotionCompatibilityEx_Task", pvalues, this.QueryVMotionCompatibilityEx_TaskOperationCompleted, userState);
+            this.InvokeAsync("QueryVMotionCompatibilityEx_Task", new object[] {
+                        _this,
+                        vm,
+                        host}, this.QueryVMotionCompatibilityEx_TaskOperationCompleted, userState);
         }
         
         /// <summary>
@@ -220,15 +217,14 @@ namespace Vim25Api {
             // There are seven slots because stateSpecified occupies index 5. Keep this order
             // identical to the attributed CheckMigrate_Task signature, since the serializer reads
             // these values by position.
-            object[] pvalues = new object[7];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = host;
-            pvalues[3] = pool;
-            pvalues[4] = state;
-            pvalues[5] = stateSpecified;
-            pvalues[6] = testType;
-            this.InvokeAsync("CheckMigrate_Task", pvalues, this.CheckMigrate_TaskOperationCompleted, userState);
+            this.InvokeAsync("CheckMigrate_Task", new object[] {
+                        _this,
+                        vm,
+                        host,
+                        pool,
+                        state,
+                        stateSpecified,
+                        testType}, this.CheckMigrate_TaskOperationCompleted, userState);
         }
         
         /// <summary>
@@ -277,12 +273,11 @@ namespace Vim25Api {
             if ((this.CheckRelocate_TaskOperationCompleted == null)) {
                 this.CheckRelocate_TaskOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCheckRelocate_TaskOperationCompleted);
             }
-            object[] pvalues = new object[4];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = spec;
-            pvalues[3] = testType;
-            this.InvokeAsync("CheckRelocate_Task", pvalues, this.CheckRelocate_TaskOperationCompleted, userState);
+            this.InvokeAsync("CheckRelocate_Task", new object[] {
+                        _this,
+                        vm,
+                        spec,
+                        testType}, this.CheckRelocate_TaskOperationCompleted, userState);
         }
         
         /// <summary>
@@ -344,15 +339,14 @@ namespace Vim25Api {
             if ((this.AddGuestAliasOperationCompleted == null)) {
                 this.AddGuestAliasOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddGuestAliasOperationCompleted);
             }
-            object[] pvalues = new object[7];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            pvalues[3] = username;
-            pvalues[4] = mapCert;
-            pvalues[5] = base64Cert;
-            pvalues[6] = aliasInfo;
-            this.InvokeAsync("AddGuestAlias", pvalues, this.AddGuestAliasOperationCompleted, userState);
+            this.InvokeAsync("AddGuestAlias", new object[] {
+                        _this,
+                        vm,
+                        auth,
+                        username,
+                        mapCert,
+                        base64Cert,
+                        aliasInfo}, this.AddGuestAliasOperationCompleted, userState);
         }
         
         /// <summary>
@@ -404,14 +398,13 @@ namespace Vim25Api {
             if ((this.RemoveGuestAliasOperationCompleted == null)) {
                 this.RemoveGuestAliasOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveGuestAliasOperationCompleted);
             }
-            object[] pvalues = new object[6];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            pvalues[3] = username;
-            pvalues[4] = base64Cert;
-            pvalues[5] = subject;
-            this.InvokeAsync("RemoveGuestAlias", pvalues, this.RemoveGuestAliasOperationCompleted, userState);
+            this.InvokeAsync("RemoveGuestAlias", new object[] {
+                        _this,
+                        vm,
+                        auth,
+                        username,
+                        base64Cert,
+                        subject}, this.RemoveGuestAliasOperationCompleted, userState);
         }
         
         /// <summary>
@@ -456,13 +449,12 @@ namespace Vim25Api {
             if ((this.RemoveGuestAliasByCertOperationCompleted == null)) {
                 this.RemoveGuestAliasByCertOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveGuestAliasByCertOperationCompleted);
             }
-            object[] pvalues = new object[5];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            pvalues[3] = username;
-            pvalues[4] = base64Cert;
-            this.InvokeAsync("RemoveGuestAliasByCert", pvalues, this.RemoveGuestAliasByCertOperationCompleted, userState);
+            this.InvokeAsync("RemoveGuestAliasByCert", new object[] {
+                        _this,
+                        vm,
+                        auth,
+                        username,
+                        base64Cert}, this.RemoveGuestAliasByCertOperationCompleted, userState);
         }
         
         /// <summary>
@@ -513,12 +505,11 @@ namespace Vim25Api {
             if ((this.ListGuestAliasesOperationCompleted == null)) {
                 this.ListGuestAliasesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnListGuestAliasesOperationCompleted);
             }
-            object[] pvalues = new object[4];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            pvalues[3] = username;
-            this.InvokeAsync("ListGuestAliases", pvalues, this.ListGuestAliasesOperationCompleted, userState);
+            this.InvokeAsync("ListGuestAliases", new object[] {
+                        _this,
+                        vm,
+                        auth,
+                        username}, this.ListGuestAliasesOperationCompleted, userState);
         }
         
         /// <summary>
@@ -564,11 +555,10 @@ namespace Vim25Api {
             if ((this.ListGuestMappedAliasesOperationCompleted == null)) {
                 this.ListGuestMappedAliasesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnListGuestMappedAliasesOperationCompleted);
             }
-            object[] pvalues = new object[3];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            this.InvokeAsync("ListGuestMappedAliases", pvalues, this.ListGuestMappedAliasesOperationCompleted, userState);
+            this.InvokeAsync("ListGuestMappedAliases", new object[] {
+                        _this,
+                        vm,
+                        auth}, this.ListGuestMappedAliasesOperationCompleted, userState);
         }
         
         /// <summary>
@@ -611,11 +601,10 @@ namespace Vim25Api {
             if ((this.ValidateCredentialsInGuestOperationCompleted == null)) {
                 this.ValidateCredentialsInGuestOperationCompleted = new System.Threading.SendOrPostCallback(this.OnValidateCredentialsInGuestOperationCompleted);
             }
-            object[] pvalues = new object[3];
-            pvalues[0] = _this;
-            pvalues[1] = vm;
-            pvalues[2] = auth;
-            this.InvokeAsync("ValidateCredentialsInGuest", pvalues, this.ValidateCredentialsInGuestOperationCompleted, userState);
+            this.InvokeAsync("ValidateCredentialsInGuest", new object[] {
+                        _this,
+                        vm,
+                        auth}, this.ValidateCredentialsInGuestOperationCompleted, userState);
         }
         
         /// <summary>
