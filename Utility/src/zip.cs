@@ -73,8 +73,6 @@ namespace Utility
                     string[] paths = Directory.GetFiles(path, "*", SearchOption.AllDirectories);
                     foreach (string p in paths)
                     {
-                        DirectoryInfo di = new DirectoryInfo(path);
-
                         var item = new MyZipItem();
                         item.path = p;
                         // Stripping the parent path keeps the folder's own name as the first
@@ -118,7 +116,6 @@ namespace Utility
                         try
                         {
                             var dest = tmpDir + "\\" + item.zipname;
-                            var gp = Directory.GetParent(".\\" + item.zipname).ToString();
                             zip.AddFile(dest, item.zippath);
                         }
                         catch { }
@@ -149,8 +146,7 @@ namespace Utility
                     {
                         // Drops characters that are invalid in file names and drops empty or
                         // dot-only segments, so ".." cannot climb above outdir.
-                        var clean = SanitizeFileName(e.FileName);
-                        e.FileName = clean;
+                        e.FileName = SanitizeFileName(e.FileName);
                     }
                     else
                         e.FileName = SanitizeFileName(e.FileName) + "/";
@@ -176,8 +172,7 @@ namespace Utility
                 {
                     if (!e.IsDirectory)
                     {
-                        var clean = SanitizeFileName(e.FileName);
-                        e.FileName = clean;
+                        e.FileName = SanitizeFileName(e.FileName);
                     }
                     else
                         e.FileName = SanitizeFileName(e.FileName) + "/";
@@ -206,8 +201,7 @@ namespace Utility
                     {
                         if (!e.IsDirectory)
                         {
-                            var clean = SanitizeFileName(e.FileName);
-                            e.FileName = clean;
+                            e.FileName = SanitizeFileName(e.FileName);
                         }
                         else
                             e.FileName = SanitizeFileName(e.FileName) + "/";
@@ -228,8 +222,7 @@ namespace Utility
                     // Folders appear only as parents of the extracted files.
                     if (!e.IsDirectory)
                     {
-                        var clean = SanitizeFileName(e.FileName);
-                        e.FileName = clean;
+                        e.FileName = SanitizeFileName(e.FileName);
 
                         e.Extract(outdir, ExtractExistingFileAction.OverwriteSilently);
                     }
@@ -287,12 +280,12 @@ namespace Utility
         }
 
         /// <summary>
-        /// Entries keep the folder's own name as the first segment. With removeFolderIfself that
+        /// Entries keep the folder's own name as the first segment. With removeFolderItself that
         /// segment is dropped as well. For C:\data\docs and C:\data\docs\a\b.txt this gives docs\a
         /// normally and a with the flag. A file directly inside the folder has only two parts and
         /// goes to the root.
         /// </summary>
-        public static void CompressFolder(string ziparchive, string folder, bool removeFolderBase, bool removeFolderIfself)
+        public static void CompressFolder(string ziparchive, string folder, bool removeFolderBase, bool removeFolderItself)
         {
             // Deleting first matters because constructing a ZipFile on an existing file reads its
             // entries, and the new archive must start empty.
@@ -305,12 +298,10 @@ namespace Utility
                     string[] paths = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
                     foreach (string p in paths)
                     {
-                        DirectoryInfo di = new DirectoryInfo(folder);
-
                         string gp = Directory.GetParent(folder).ToString();
                         string s = p.Replace(gp + "\\", "");
                         string[] zipPathParts = s.Split(new char[] { '\\' });
-                        if (!removeFolderIfself && zipPathParts.Length > 1)
+                        if (!removeFolderItself && zipPathParts.Length > 1)
                         {
                             string zippath = zipPathParts[0];
                             for (int i = 1; i < zipPathParts.Length - 1; i++)
@@ -319,7 +310,7 @@ namespace Utility
                                 zippath = new FileInfo(p).DirectoryName.Replace(folder, string.Empty);
                             zip.AddFile(p, zippath);
                         }
-                        else if (removeFolderIfself && zipPathParts.Length > 2)
+                        else if (removeFolderItself && zipPathParts.Length > 2)
                         {
                             string zippath = zipPathParts[1];
                             for (int i = 2; i < zipPathParts.Length - 1; i++)
@@ -370,8 +361,6 @@ namespace Utility
                         if (!wantedExts.Contains(fi.Extension.ToLower()))
                             continue;
 
-                        DirectoryInfo di = new DirectoryInfo(folder);
-
                         string gp = Directory.GetParent(folder).ToString();
                         string zipessentialname = p.Replace(gp + "\\", "");
                         string[] zipPathParts = zipessentialname.Split(new char[] { '\\' });
@@ -421,8 +410,7 @@ namespace Utility
                     string[] paths = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
                     foreach (string p in paths)
                     {
-                        string gp = folder;
-                        string zipessentialname = p.Replace(gp + "\\", "");
+                        string zipessentialname = p.Replace(folder + "\\", "");
                         string[] zipPathParts = zipessentialname.Split(new char[] { '\\' });
                         if (zipPathParts.Length > 1)
                         {
@@ -518,8 +506,6 @@ namespace Utility
                     string[] paths = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
                     foreach (string p in paths)
                     {
-                        DirectoryInfo di = new DirectoryInfo(folder);
-
                         var item = new MyZipItem();
                         item.path = p;
                         string gp = Directory.GetParent(folder).ToString();
@@ -598,7 +584,7 @@ namespace Utility
         {
             char[] invalidChars = Path.GetInvalidFileNameChars();
 
-            List<string> ris = new List<string>();
+            List<string> segments = new List<string>();
             var parts = filename.Split(new char[] { '/' });
             foreach (var part in parts)
             {
@@ -607,10 +593,10 @@ namespace Utility
                 // kept.
                 if (clean.Trim().Trim('.').Trim().Length == 0)
                     continue;
-                ris.Add(clean);
+                segments.Add(clean);
             }
 
-            return string.Join("/", ris.ToArray());
+            return string.Join("/", segments.ToArray());
         }
 
         /// <summary>
@@ -653,8 +639,6 @@ namespace Utility
                     string[] paths = Directory.GetFiles(path, "*", SearchOption.AllDirectories);
                     foreach (string p in paths)
                     {
-                        DirectoryInfo di = new DirectoryInfo(path);
-
                         var item = new MyZipItem();
                         item.path = p;
                         string gp = Directory.GetParent(path).ToString();
@@ -704,17 +688,16 @@ namespace Utility
         /// </summary>
         public static List<string> GetFileListing(string ziparchive)
         {
-            List<string> ris = new List<string>();
+            List<string> names = new List<string>();
             using (ZipFile zip = ZipFile.Read(ziparchive))
             {
                 foreach (ZipEntry e in zip.ToList())
                 {
-                    var filename = e.FileName;
-                    ris.Add(filename);
+                    names.Add(e.FileName);
                 }
             }
 
-            return ris;
+            return names;
         }
     }
 }
