@@ -59,7 +59,7 @@ namespace Utility.Network
             uint ipStart = NetUtilities.IpToUint(_start.GetAddressBytes()) + 1;
             uint ipEnd = NetUtilities.IpToUint(_end.GetAddressBytes());
             while (ipStart < ipEnd) {
-                IPAddress other = new IPAddress((long)NetUtilities.ReverseBytesArray(ipStart));
+                IPAddress other = new IPAddress(NetUtilities.ReverseBytesArray(ipStart));
                 rangeList.Add(other.ToString());
                 ipStart++;
             }

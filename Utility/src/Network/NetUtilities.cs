@@ -140,10 +140,8 @@ namespace Utility.Network
             List<string> ipAddress = new List<string>();
             try
             {
-                IPAddress sip = new IPAddress(1);
-                sip = IPAddress.Parse(startingIp);
-                IPAddress eip = new IPAddress(1);
-                eip = IPAddress.Parse(endingIp);
+                IPAddress sip = IPAddress.Parse(startingIp);
+                IPAddress eip = IPAddress.Parse(endingIp);
                 uint startIp = IpToUint(sip.GetAddressBytes());
                 uint endIp = IpToUint(eip.GetAddressBytes());
                 while (startIp <= endIp)
@@ -179,8 +177,7 @@ namespace Utility.Network
 
             try
             {
-                IPAddress lip = new IPAddress(1);
-                lip = IPAddress.Parse(ip);
+                IPAddress lip = IPAddress.Parse(ip);
                 uint ipvalue = IpToUint(lip.GetAddressBytes());
                 ipvalue += 1;
                 IPAddress tip = new IPAddress(NetUtilities.ReverseBytesArray(ipvalue));
@@ -272,10 +269,8 @@ namespace Utility.Network
         {
             try
             {
-                IPAddress sip = new IPAddress(1);
-                sip = IPAddress.Parse(ip.Trim());
-                var startIp = NetUtilities.ipToUint(sip.GetAddressBytes());
-                return startIp;
+                IPAddress sip = IPAddress.Parse(ip.Trim());
+                return NetUtilities.ipToUint(sip.GetAddressBytes());
             }
             catch
             {
@@ -291,7 +286,6 @@ namespace Utility.Network
         public static List<IpRange> BuildIpRangeList()
         {
             List<IpRange> rangeList = new List<IpRange>();
-            NetworkInterface[] fEtherCardList = NetworkInterface.GetAllNetworkInterfaces();
 
             foreach (NetworkInterface fEtherCard in NetworkInterface.GetAllNetworkInterfaces())
             {
@@ -316,8 +310,7 @@ namespace Utility.Network
                             ip = fAddress.Address.ToString();
                             if (ip.ToString() == "127.0.0.1") continue;
                             mask = fAddress.IPv4Mask.ToString();
-                            IPAddress sip = new IPAddress(1);
-                            sip = IPAddress.Parse(ip);
+                            IPAddress sip = IPAddress.Parse(ip);
                             int bits = NetUtilities.NetmaskToBits(mask);
                             // Masks that are not in the table, including /0 and /32, are skipped.
                             if (bits == -1) continue;
@@ -405,8 +398,7 @@ namespace Utility.Network
         /// </summary>
         public static uint IpToUint(string ip)
         {
-            IPAddress sip = new IPAddress(1);
-            sip = IPAddress.Parse(ip.Trim());
+            IPAddress sip = IPAddress.Parse(ip.Trim());
             return IpToUint(sip.GetAddressBytes());
         }
 
@@ -530,11 +522,9 @@ namespace Utility.Network
                 {
                     string[] tmp = range.Split('-');
                     if (tmp.Length != 2) continue;
-                    IPAddress startIpAddr = new IPAddress(1);
                     // Parse throws on bad text, and nothing here catches it.
-                    startIpAddr = IPAddress.Parse(tmp[0].Trim());
-                    IPAddress endIpAddr = new IPAddress(1);
-                    endIpAddr = IPAddress.Parse(tmp[1].Trim());
+                    IPAddress startIpAddr = IPAddress.Parse(tmp[0].Trim());
+                    IPAddress endIpAddr = IPAddress.Parse(tmp[1].Trim());
                     ulong startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
                     uint endIp = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
                     while (startIp <= endIp)
@@ -573,10 +563,8 @@ namespace Utility.Network
 
             string[] tmp = ipRange.Split('-');
             if (tmp.Length != 2) return 0;
-            IPAddress startIpAddr = new IPAddress(1);
-            startIpAddr = IPAddress.Parse(tmp[0].Trim());
-            IPAddress endIpAddr = new IPAddress(1);
-            endIpAddr = IPAddress.Parse(tmp[1].Trim());
+            IPAddress startIpAddr = IPAddress.Parse(tmp[0].Trim());
+            IPAddress endIpAddr = IPAddress.Parse(tmp[1].Trim());
             ulong startIp = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
             uint endIp = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
 
@@ -667,10 +655,8 @@ namespace Utility.Network
             if (!IsValidIpAddress(startIp)) return false;
             if (!IsValidIpAddress(endIp)) return false;
 
-            IPAddress sip = new IPAddress(1);
-            sip = IPAddress.Parse(startIp);
-            IPAddress eip = new IPAddress(1);
-            eip = IPAddress.Parse(endIp);
+            IPAddress sip = IPAddress.Parse(startIp);
+            IPAddress eip = IPAddress.Parse(endIp);
             uint start = IpToUint(sip.GetAddressBytes());
             uint end = IpToUint(eip.GetAddressBytes());
             if (end < start)
@@ -879,17 +865,10 @@ namespace Utility.Network
                     string[] tmp = range.Split('-');
                     if (tmp.Length != 2) continue;
 
-                    int startIp = BitConverter.ToInt32(IPAddress.Parse(tmp[0].Trim()).GetAddressBytes(), 0);
-                    int endIp = BitConverter.ToInt32(IPAddress.Parse(tmp[1].Trim()).GetAddressBytes(), 0);
-
-                    IPAddress startIpAddr = new IPAddress(1);
-                    startIpAddr = IPAddress.Parse(tmp[0].Trim());
-                    IPAddress endIpAddr = new IPAddress(1);
-                    endIpAddr = IPAddress.Parse(tmp[1].Trim());
+                    IPAddress startIpAddr = IPAddress.Parse(tmp[0].Trim());
+                    IPAddress endIpAddr = IPAddress.Parse(tmp[1].Trim());
                     ulong startIp2 = NetUtilities.IpToUint(startIpAddr.GetAddressBytes());
                     uint endIp2 = NetUtilities.IpToUint(endIpAddr.GetAddressBytes());
-
-                    string ipRange = startIpAddr + "-" + endIpAddr;
 
                     while (startIp2 <= endIp2)
                     {
@@ -917,7 +896,6 @@ namespace Utility.Network
         public static List<IpData> GetIpDataForLocalMachine()
         {
             List<IpData> IpAddresses = new List<IpData>();
-            NetworkInterface[] fEtherCardList = NetworkInterface.GetAllNetworkInterfaces();
 
             foreach (NetworkInterface fEtherCard in NetworkInterface.GetAllNetworkInterfaces())
             {
@@ -949,8 +927,7 @@ namespace Utility.Network
                             ipdata.ip = ip;
                             ipdata.netmask = mask;
 
-                            IPAddress sip = new IPAddress(1);
-                            sip = IPAddress.Parse(ip);
+                            IPAddress sip = IPAddress.Parse(ip);
                             int bits = NetUtilities.NetmaskToBits(mask);
 
                             if (bits == -1) continue;

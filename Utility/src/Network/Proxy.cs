@@ -47,26 +47,26 @@ namespace Utility.Network
                     if (info.LastWriteTime > ps.lastProxyModTime)
                     {
                         ps.lastProxyModTime = info.LastWriteTime;
-                        var ps1 = GetProxyObject(ps.proxyFile);
+                        var loaded = GetProxyObject(ps.proxyFile);
                         // Any parse error disables the proxy instead of applying partial settings.
-                        if (ps1.settingsError != "")
+                        if (loaded.settingsError != "")
                         {
-                            ps.settingsError = ps1.settingsError;
+                            ps.settingsError = loaded.settingsError;
                             LogWrapper(log, "Error in proxy file. " + ps.settingsError);
                             RemoveProxySettings(ps, log);
                         }
                         else
                         {
                             ps.settingsError = "";
-                            if (ps1.useProxy)
+                            if (loaded.useProxy)
                             {
                                 // Load proxy settings and enable proxy
-                                ps.useProxy = ps1.useProxy;
-                                ps.host = ps1.host;
-                                ps.port = ps1.port;
-                                ps.user = ps1.user;
-                                ps.domain = ps1.domain;
-                                ps.pwd = ps1.pwd;
+                                ps.useProxy = loaded.useProxy;
+                                ps.host = loaded.host;
+                                ps.port = loaded.port;
+                                ps.user = loaded.user;
+                                ps.domain = loaded.domain;
+                                ps.pwd = loaded.pwd;
                                 ApplyProxySettings(ps, log);
                             }
                             else
@@ -188,7 +188,6 @@ namespace Utility.Network
                             else if (opt == "pwd")
                             {
                                 ps.pwd = val;
-                                var epwd = EncryptionUtil.Encrypt(val); // For Debugging
                             }
                             else if (opt == "epwd")
                             {
