@@ -67,15 +67,15 @@ namespace Utility.DomainController
                 dSearch.PropertiesToLoad.Add("dnsroot");
                 dSearch.PropertiesToLoad.Add("ncname");
 
-                SearchResultCollection resultsx = dSearch.FindAll();
-                foreach (SearchResult result in resultsx)
+                SearchResultCollection results = dSearch.FindAll();
+                foreach (SearchResult result in results)
                 {
                     // Builds a list such as "corp.com,east.corp.com"; no results give an empty
                     // string.
                     if (doms == "") doms = result.Properties["dnsroot"][0].ToString();
                     else doms = doms + "," +  result.Properties["dnsroot"][0].ToString();
                 }
-                resultsx.Dispose();
+                results.Dispose();
                 dSearch.Dispose();
             }
             catch (Exception ex)
@@ -87,7 +87,7 @@ namespace Utility.DomainController
 
         public static DirectoryEntry GetDirectoryEntry(string path, string dc, string user, string pwd)
         {
-            DirectoryEntry deDe = null;
+            DirectoryEntry entry = null;
             try
             {
                 String parent = "LDAP://";
@@ -103,7 +103,7 @@ namespace Utility.DomainController
 
                 // Binding is lazy, so a bad path or credentials only fail when properties are
                 // first read.
-                deDe = new DirectoryEntry(parent);
+                entry = new DirectoryEntry(parent);
                 // Credentials are set only when both user and password are non-empty; otherwise
                 // the process identity is used.
                 if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(pwd))
@@ -116,16 +116,16 @@ namespace Utility.DomainController
                         // re-write it as username@domain.com
                         user = string.Format("{0}@{1}", usrName, usrDomain);
                     }
-                    deDe.Username = user;
-                    deDe.Password = pwd;
-                    deDe.AuthenticationType = AuthenticationTypes.Secure;
+                    entry.Username = user;
+                    entry.Password = pwd;
+                    entry.AuthenticationType = AuthenticationTypes.Secure;
                 }
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return deDe;
+            return entry;
         }
 
 
