@@ -191,7 +191,7 @@ namespace SolvaTia
             // cannot tell an absent option from a bad one.
             if (sAns == "") return defaultVal;
             int iAns;
-            if (int.TryParse(sAns, out iAns)) return Convert.ToInt32(sAns);
+            if (int.TryParse(sAns, out iAns)) return iAns;
             return defaultVal;
         }
         /// <summary>
@@ -220,7 +220,7 @@ namespace SolvaTia
             // "yes" give defaultVal.
             if (sAns == "") return defaultVal;
             bool bAns;
-            if (bool.TryParse(sAns, out bAns)) return Convert.ToBoolean(sAns);
+            if (bool.TryParse(sAns, out bAns)) return bAns;
             return defaultVal;
         }
         /// <summary>
