@@ -481,7 +481,7 @@ namespace VMwareDataCollector
 
                                         if (getNetworkingInfo)
                                         {
-                                            GetNeworkingInfo(guest, summary);
+                                            GetNetworkingInfo(guest, summary);
                                         }
 
 
@@ -495,7 +495,7 @@ namespace VMwareDataCollector
             return result;
         }
 
-        private static void GetNeworkingInfo(VMwareGuest guest, Vim25Api.VirtualMachineConfigInfo config)
+        private static void GetNetworkingInfo(VMwareGuest guest, Vim25Api.VirtualMachineConfigInfo config)
         {
             try
             {
@@ -503,8 +503,6 @@ namespace VMwareDataCollector
                 {
                     try
                     {
-                        var typeName = device.GetType().ToString();
-
                         if (device is Vim25Api.VirtualVmxnet3)
                         {
                             Vim25Api.VirtualVmxnet3 nic = device as Vim25Api.VirtualVmxnet3;
@@ -852,8 +850,6 @@ namespace VMwareDataCollector
         {
             try
             {
-                Vim25Api.GuestNicInfo nic = new Vim25Api.GuestNicInfo();
-
                 foreach (Vim25Api.PhysicalNic pnic in config.network.pnic)
                 {
                     try

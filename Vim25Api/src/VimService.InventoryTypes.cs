@@ -149,11 +149,6 @@ namespace Vim25Api {
 
     /// <remarks/>
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
-    public partial class GuestNicInfo {
-    }
-
-    /// <remarks/>
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
     public partial class VirtualMachineSummary {
 
         public VirtualMachineRuntimeInfo runtime;
