@@ -24,11 +24,8 @@ namespace NetworkDetectiveInspector.Service.ReporterTransfer
 
 			// The hostname is inserted as given, so it may also carry a port.
 			EndpointAddress endpoint = new EndpointAddress("https://" + hostname + "/remotewcf/ReporterTransfer.svc");
-			ChannelFactory<NetworkDetectiveInspector.Service.ReporterTransfer.Interfaces.IReporterTransfer> factory = 
-				new ChannelFactory<NetworkDetectiveInspector.Service.ReporterTransfer.Interfaces.IReporterTransfer>(binding, endpoint);
-			NetworkDetectiveInspector.Service.ReporterTransfer.Interfaces.IReporterTransfer instanceReporterTransferClient = factory.CreateChannel();
-			
-			return instanceReporterTransferClient;
+			ChannelFactory<IReporterTransfer> factory = new ChannelFactory<IReporterTransfer>(binding, endpoint);
+			return factory.CreateChannel();
 		}
 	}
 }
