@@ -4,12 +4,12 @@ using SolvaTia;
 namespace TormeRia
 {
     /// <summary>
-    /// Runs the command-line job the arguments name: -snmpwalk, -snmpget, or else the help.
+    /// Runs the command the arguments name: -snmpwalk, -snmpget, or else the help.
     /// </summary>
     public class DataCollection
     {
         /// <summary>
-        /// Runs one job. exePath and reserved are not used by these jobs.
+        /// Runs one command. exePath and reserved are not used by these commands.
         /// </summary>
         /// <param name="args">Command line arguments.</param>
         /// <param name="exePath">Folder of the running program.</param>
