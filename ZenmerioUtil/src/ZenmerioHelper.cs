@@ -96,8 +96,7 @@ namespace ZenmerioUtil
                     string url = string.Format("https://{0}/api/backups", Host);
 
                     var response = wc.DownloadString(new Uri(url));
-                    var data = JObject.Parse(response);
-                    this.LastJsonObject = data;
+                    this.LastJsonObject = JObject.Parse(response);
                 }
             }
             catch (WebException exc)
@@ -139,9 +138,7 @@ namespace ZenmerioUtil
                     string url = string.Format("https://{0}/api/{1}", Host, resource);
 
                     var response = wc.DownloadString(new Uri(url));
-                    var data = JObject.Parse(response);
-
-                    dataObj = data;
+                    dataObj = JObject.Parse(response);
                 }
             }
             catch (WebException exc)
@@ -176,8 +173,7 @@ namespace ZenmerioUtil
                 Login();
                 if (LastErrorFull != "") return;
             }
-            var data = GetResource("backups");
-            this.LastJsonObject = data;
+            this.LastJsonObject = GetResource("backups");
         }
 
         public void GetRestores()
@@ -187,8 +183,7 @@ namespace ZenmerioUtil
                 Login();
                 if (LastErrorFull != "") return;
             }
-            var data = GetResource("restore");
-            this.LastJsonObject = data;
+            this.LastJsonObject = GetResource("restore");
         }
     }
 }

@@ -95,37 +95,31 @@ namespace ZenmerioUtil
 
         public JArray GetAppliances()
         {
-            JArray results = this.GetArray("v1/appliances");
-            return results;
+            return this.GetArray("v1/appliances");
         }
 
         public JArray GetAssets()
         {
-            JArray results = this.GetArray("v1/assets", "include[backups]=last");
-            return results;
+            return this.GetArray("v1/assets", "include[backups]=last");
         }
 
         public JArray GetAssets(string customerId)
         {
-            JArray results = this.GetArray("v1/assets", "customer_id=" + customerId + "&include[backups]=last&include[links]=all");
-            return results;
+            return this.GetArray("v1/assets", "customer_id=" + customerId + "&include[backups]=last&include[links]=all");
         }
 
         public JArray GetBackupIqAlerts(ZenmerioAlertType alertType)
         {
-            JArray results = this.GetArray("v1/backupiq/alerts", "type=" + alertType.ToString());
-            return results;
+            return this.GetArray("v1/backupiq/alerts", "type=" + alertType.ToString());
         }
         public JArray GetBackups()
         {
-            JArray results = this.GetArray("v1/backups");
-            return results;
+            return this.GetArray("v1/backups");
         }
 
         public JArray GetCustomers()
         {
-            JArray results = this.GetArray("v1/customers", "order_by=name");
-            return results;
+            return this.GetArray("v1/customers", "order_by=name");
         }
 
         private JArray GetArray(string url, string filters = null)
