@@ -65,7 +65,7 @@ namespace Utility.Ini
 			StringBuilder temp = new StringBuilder(512);
 			// An empty default means an empty buffer stands for a missing key or an empty value;
 			// either returns defaultVal. Values longer than the buffer are truncated.
-			int i = GetPrivateProfileString(Section,Key,"", temp, 512, this.iniFile);
+			GetPrivateProfileString(Section,Key,"", temp, 512, this.iniFile);
 			if (temp.Length<1) return defaultVal;
 			else return temp.ToString();
 		}
@@ -73,7 +73,7 @@ namespace Utility.Ini
 		public int GetInt(string Section, string Key, int defaultVal)
 		{
 			StringBuilder temp = new StringBuilder(255);
-			int i = GetPrivateProfileString(Section,Key,"", temp, 255, this.iniFile);
+			GetPrivateProfileString(Section,Key,"", temp, 255, this.iniFile);
 			// int.Parse throws on text that is not an integer, including values with spaces or a
 			// decimal point.
 			if (temp.Length<1) return defaultVal;
@@ -83,7 +83,7 @@ namespace Utility.Ini
 		public bool GetBool(string Section, string Key, bool defaultVal)
 		{
 			StringBuilder temp = new StringBuilder(255);
-			int i = GetPrivateProfileString(Section,Key,"", temp, 255, this.iniFile);
+			GetPrivateProfileString(Section,Key,"", temp, 255, this.iniFile);
 			if (temp.Length<1) return defaultVal;
 			else 
 			{

@@ -173,16 +173,13 @@ namespace Utility.Network
 
         public static string GetNextIp(string ip)
         {
-            string thisIp;
-
             try
             {
                 IPAddress lip = IPAddress.Parse(ip);
                 uint ipvalue = IpToUint(lip.GetAddressBytes());
                 ipvalue += 1;
                 IPAddress tip = new IPAddress(NetUtilities.ReverseBytesArray(ipvalue));
-                thisIp = tip.ToString();
-                return thisIp;
+                return tip.ToString();
             }
             catch
             {
@@ -308,7 +305,7 @@ namespace Utility.Network
                         if (fAddress.IPv4Mask != null)
                         {
                             ip = fAddress.Address.ToString();
-                            if (ip.ToString() == "127.0.0.1") continue;
+                            if (ip == "127.0.0.1") continue;
                             mask = fAddress.IPv4Mask.ToString();
                             IPAddress sip = IPAddress.Parse(ip);
                             int bits = NetUtilities.NetmaskToBits(mask);
@@ -557,8 +554,7 @@ namespace Utility.Network
                     ipRangeList.Add(rtmp);
                 }
 
-                ipCount = NetUtilities.GetIpCount(ipRangeList);
-                return ipCount;
+                return NetUtilities.GetIpCount(ipRangeList);
             }
 
             string[] tmp = ipRange.Split('-');
@@ -724,8 +720,7 @@ namespace Utility.Network
             {
             }
 
-            var comparer = new UintComparerByIp();
-            uintList.Sort(comparer);
+            uintList.Sort(new UintComparerByIp());
             return uintList;
         }
 
@@ -919,7 +914,7 @@ namespace Utility.Network
                         if (fAddress.IPv4Mask != null)
                         {
                             ip = fAddress.Address.ToString();
-                            if (ip.ToString() == "127.0.0.1") continue;
+                            if (ip == "127.0.0.1") continue;
 
                             mask = fAddress.IPv4Mask.ToString();
 
