@@ -224,9 +224,7 @@ namespace VMwareDataCollector
                     args.Add("--ignorecert");
                 }
 
-                string[] argsArray = args.ToArray();
-
-                au = AppUtil.AppUtil.initialize("SimpleClient", argsArray);
+                au = AppUtil.AppUtil.initialize("SimpleClient", args.ToArray());
                 au.connect();
             }
             catch (Exception e)
